@@ -1,0 +1,36 @@
+using System.Data;
+using IxleVan.Client.DataService.SystemManage;
+
+namespace IxleVan.Client.BLL
+{
+    /// <summary>
+    /// 系统缓冲数据
+    /// </summary>
+    public class SysCacheData
+    {
+        /// <summary>
+        /// 得到系统配置数据
+        /// </summary>
+        /// <param name="_JGBM"></param>
+        /// <param name="_RYBM"></param>
+        /// <returns></returns>
+        public DataSet GetGlobalData(string _JGBM, string _RYBM)
+        {
+            DataSet rDataSet = null;
+            string s = string.Empty;
+            // Codes are inserted into the XML unescaped, so they must not contain XML special
+            // characters.
+            s = s + "<IxleVan>";
+            s = s + "  <XmlDataTable>";
+            s = s + "    <JGBM>" + _JGBM + "</JGBM>";
+            s = s + "    <RYBM>" + _RYBM + "</RYBM>";
+            s = s + "  </XmlDataTable>";
+            s = s + "</IxleVan>";
+            // The meaning of the "1" argument is set by the data service; the result is returned
+            // as is and may be null.
+            DataSet ds = new Sys_Common().Sys_Common_GetGlobalConfigDataByXml(s, "1");
+            rDataSet = ds;
+            return rDataSet;
+        }
+    }
+}
