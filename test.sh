@@ -1,0 +1,39 @@
+#!/usr/bin/env bash
+# Builds the solution and runs the tests under Xvfb and Mono; on a fresh machine it first
+# installs from Debian's packages what the build and the tests need.
+set -uo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+
+packages="mono-devel xvfb xauth"
+missing=""
+for p in $packages; do
+    dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
+done
+if [ -n "$missing" ]; then
+    apt-get update
+    DEBIAN_FRONTEND=noninteractive apt-get install -y $missing || exit 1
+fi
+
+dotnet build LoginDemo.sln -nologo -v q || exit 1
+
+nuget=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+rm -f tests/results.xml
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -xml tests/results.xml "$@"
+status=$?
+
+if [ -f tests/results.xml ]; then
+    total=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
+    passed=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*')
+    failed=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
+    skipped=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' skipped="[0-9]*"' | grep -o '[0-9]*')
+    errors=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' errors="[0-9]*"' | grep -o '[0-9]*')
+    failed=$((failed + errors))
+    echo "${passed:-0} passed, ${failed:-0} failed, ${skipped:-0} skipped"
+    [ "$failed" -eq 0 ] && [ "${passed:-0}" -gt 0 ] || status=1
+else
+    echo "0 passed, 1 failed"
+    status=1
+fi
+exit $status
