@@ -5,7 +5,7 @@ set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-packages="mono-devel xvfb xauth"
+packages="mono-devel xvfb xauth mariadb-server"
 missing=""
 for p in $packages; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
@@ -15,6 +15,7 @@ if [ -n "$missing" ]; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y $missing || exit 1
 fi
 
+bash db.sh || exit 1
 dotnet build LoginDemo.sln -nologo -v q || exit 1
 
 nuget=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
