@@ -62,7 +62,7 @@ namespace ObtaTo
                 MyCommand.ExecuteNonQuery();
                 string sql = string.Empty;
                 //取分页记录数
-                sql = "select count(1) from company_zbxx where isshow=1 and ishidden=0";
+                sql = "select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -30 day) and addtime<= date_add(now(),interval -7 day)";
                 MyCommand = new MySQLCommand(sql, MyConn);
                 recordcount = Convert.ToInt32(MyCommand.ExecuteScalar());
                 //读取记录的SQL语句

@@ -50,11 +50,11 @@ namespace ObtaTo
                 string m_strSQL = string.Empty;
                 if (LeftPageDAL.GetDzByUserCode(username, ref ds_gjz))
                 {
-                    m_strSQL = "select count(1) from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    m_strSQL = "select count(1) from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
 
                     //------------------------------显示近七天发布的含有定制关键字的信息，关键字最多为五个
                     if (ds_gjz.Tables[0].Rows[0]["keywords16"].ToString().Trim().Length > 0)
-                        m_strSQL = m_strSQL + " and concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords16"].ToString().Trim()) + "%'";
+                        m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords16"].ToString().Trim()) + "%'";
 
                     if (ds_gjz.Tables[0].Rows[0]["keywords17"].ToString().Trim().Length > 0)
                         m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords17"].ToString().Trim()) + "%'";
@@ -67,6 +67,7 @@ namespace ObtaTo
 
                     if (ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim().Length > 0)
                         m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim()) + "%'";
+                    m_strSQL = m_strSQL + ")";
                         
                     //--------------------------关键字只发包含本省或全国范围的信息
                     if (ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
@@ -77,10 +78,10 @@ namespace ObtaTo
 
                     if (recordcount > 0)
                     {
-                        m_strSQL = "select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]' when typeid=6 then '[产品类]' when typeid=7 then '[服务类]' when typeid=20 then '[中标类]' else '[其  它]' end TypeName from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                        m_strSQL = "select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]' when typeid=6 then '[产品类]' when typeid=7 then '[服务类]' when typeid=20 then '[中标类]' else '[其  它]' end TypeName from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                         //------------------------------显示近七天发布的含有定制关键字的信息，关键字最多为五个
                         if (ds_gjz.Tables[0].Rows[0]["keywords16"].ToString().Trim().Length > 0)
-                            m_strSQL = m_strSQL + " and concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords16"].ToString().Trim()) + "%'";
+                            m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords16"].ToString().Trim()) + "%'";
 
                         if (ds_gjz.Tables[0].Rows[0]["keywords17"].ToString().Trim().Length > 0)
                             m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords17"].ToString().Trim()) + "%'";
@@ -93,6 +94,7 @@ namespace ObtaTo
 
                         if (ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim().Length > 0)
                             m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim()) + "%'";
+                        m_strSQL = m_strSQL + ")";
 
                         //--------------------------关键字只发包含本省或全国范围的信息
                         if (ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)

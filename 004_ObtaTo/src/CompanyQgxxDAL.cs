@@ -62,10 +62,10 @@ namespace ObtaTo
                 string sql = string.Empty;
                 if (LeftPageDAL.GetDzByUserCode(username, ref dzDS))
                 {
-                    sql = "select count(1) from company_qgxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    sql = "select count(1) from company_qgxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                     if (dzDS.Tables[0].Rows[0]["keywords6"].ToString().Trim().Length > 0)
                     {
-                        sql += " and concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords6"].ToString().Trim()) + "%'";
+                        sql += " or concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords6"].ToString().Trim()) + "%'";
                     }
                     if (dzDS.Tables[0].Rows[0]["keywords7"].ToString().Trim().Length > 0)
                     {
@@ -83,6 +83,7 @@ namespace ObtaTo
                     {
                         sql += " or concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords10"].ToString().Trim()) + "%'";
                     }
+                    sql += ")";
                     if (dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                     {
                         sql += " and provinceid in(" + SqlSafe.NumList(dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -92,10 +93,10 @@ namespace ObtaTo
                     //读取记录的SQL语句
                     if (recordcount > 0)
                     {
-                        sql = "select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,endday,typeid from company_qgxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                        sql = "select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,endday,typeid from company_qgxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                         if (dzDS.Tables[0].Rows[0]["keywords6"].ToString().Trim().Length > 0)
                         {
-                            sql += " and concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords6"].ToString().Trim()) + "%'";
+                            sql += " or concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords6"].ToString().Trim()) + "%'";
                         }
                         if (dzDS.Tables[0].Rows[0]["keywords7"].ToString().Trim().Length > 0)
                         {
@@ -113,6 +114,7 @@ namespace ObtaTo
                         {
                             sql += " or concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords10"].ToString().Trim()) + "%'";
                         }
+                        sql += ")";
                         if (dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                         {
                             sql += " and provinceid in(" + SqlSafe.NumList(dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";

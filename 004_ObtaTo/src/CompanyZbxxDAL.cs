@@ -100,10 +100,10 @@ namespace ObtaTo
                 if (LeftPageDAL.GetDzByUserCode(username, ref userDs))
                 {
                     //该条件查看所有数据总条数
-                    Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) and (0";
                     if (userDs.Tables[0].Rows[0]["keywords"].ToString().Trim().Length > 0)
                     {
-                       Sql+=" and concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
+                       Sql+=" or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim().Length > 0)
                     {
@@ -121,6 +121,7 @@ namespace ObtaTo
                     {
                         Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
                     }
+                    Sql += ")";
                     if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                     {
                         Sql += " and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -130,10 +131,10 @@ namespace ObtaTo
                     if (recordcount > 0)
                     {
                         //查询条件
-                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) ";
+                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) and (0";
                         if (userDs.Tables[0].Rows[0]["keywords"].ToString().Trim().Length > 0)
                         {
-                            Sql += " and concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim().Length > 0)
                         {
@@ -151,6 +152,7 @@ namespace ObtaTo
                         {
                             Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
                         }
+                        Sql += ")";
                         if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                         {
                             Sql += "  and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -166,7 +168,7 @@ namespace ObtaTo
                     }
                     else
                     {
-                        Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                        Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) ";
                         command1 = new MySQLCommand(Sql, Conn);
                         recordcount = Convert.ToInt32(command1.ExecuteScalar());
                         if (pageindex == 1)
@@ -181,7 +183,7 @@ namespace ObtaTo
                 }
                 else
                 {
-                    Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) ";
                     command1 = new MySQLCommand(Sql, Conn);
                     recordcount = Convert.ToInt32(command1.ExecuteScalar());
                     if (pageindex == 1)
@@ -232,10 +234,10 @@ namespace ObtaTo
                 if (LeftPageDAL.GetDzByUserCode(username, ref userDs))
                 {
                     //该条件查看所有数据总条数
-                    Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) ";
+                    Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) and (0";
                     if (userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim().Length > 0)
                     {
-                        Sql += " and concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim().Length > 0)
                     {
@@ -253,6 +255,7 @@ namespace ObtaTo
                     {
                         Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
                     }
+                    Sql += ")";
                     if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                     {
                         Sql += " and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -262,10 +265,10 @@ namespace ObtaTo
                     if (recordcount > 0)
                     {
                         //查询条件
-                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) ";
+                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  when typeid=20 then '[中标类]' else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) and (0";
                         if (userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim().Length > 0)
                         {
-                            Sql += " and concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim().Length > 0)
                         {
@@ -283,6 +286,7 @@ namespace ObtaTo
                         {
                             Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
                         }
+                        Sql += ")";
                         if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                         {
                             Sql += "  and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -303,11 +307,11 @@ namespace ObtaTo
                         recordcount = Convert.ToInt32(command1.ExecuteScalar());
                         if (pageindex == 1)
                         {
-                            Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + pagesize;
+                            Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  when typeid=20 then '[中标类]' else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + pagesize;
                         }
                         else
                         {
-                            Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + ((pageindex - 1) * pagesize) + "," + pagesize;
+                            Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  when typeid=20 then '[中标类]' else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + ((pageindex - 1) * pagesize) + "," + pagesize;
                         }
                     }
                 }
@@ -318,11 +322,11 @@ namespace ObtaTo
                     recordcount = Convert.ToInt32(command1.ExecuteScalar());
                     if (pageindex == 1)
                     {
-                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + pagesize;
+                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  when typeid=20 then '[中标类]' else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + pagesize;
                     }
                     else
                     {
-                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + ((pageindex - 1) * pagesize) + "," + pagesize;
+                        Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  when typeid=20 then '[中标类]' else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) order by id desc limit " + ((pageindex - 1) * pagesize) + "," + pagesize;
                     }
                 }
                 MySQLDataAdapter adapter = new MySQLDataAdapter(Sql, Conn);

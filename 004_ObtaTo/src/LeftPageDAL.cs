@@ -145,10 +145,10 @@ namespace ObtaTo
                 iscon = String.IsNullOrEmpty(a1) && string.IsNullOrEmpty(a2) && string.IsNullOrEmpty(a3) && string.IsNullOrEmpty(a4) && string.IsNullOrEmpty(a5);
                 if (iscon == false)
                 {
-                    strsql = "select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    strsql = "select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                     iscon = a1.Length > 0;
                     if (iscon)
-                        strsql += " and concat(title,content)  like  '%" + EscapeSql(a1) + "%'";
+                        strsql += " or concat(title,content)  like  '%" + EscapeSql(a1) + "%'";
 
                     iscon = a2.Length > 0;
                     if (iscon)
@@ -167,6 +167,7 @@ namespace ObtaTo
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(a5) + "%'";
 
 
+                    strsql += ")";
                     iscon = provincelist.Length > 0;
                     if (iscon)
                         strsql += " and provinceid in(" + QuoteIdList(provincelist) + ")";
@@ -192,10 +193,10 @@ namespace ObtaTo
                 iscon = String.IsNullOrEmpty(b1) && string.IsNullOrEmpty(b2) && string.IsNullOrEmpty(b3) && string.IsNullOrEmpty(b4) && string.IsNullOrEmpty(b5);
                 if (iscon == false)
                 {
-                    strsql = "select count(1) from company_qgxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    strsql = "select count(1) from company_qgxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                     iscon = !string.IsNullOrEmpty(b1);
                     if (iscon)
-                        strsql += " and concat(title,content)  like  '%" + EscapeSql(b1) + "%'";
+                        strsql += " or concat(title,content)  like  '%" + EscapeSql(b1) + "%'";
 
                     iscon = !string.IsNullOrEmpty(b2);
                     if (iscon)
@@ -212,6 +213,7 @@ namespace ObtaTo
                     iscon = !string.IsNullOrEmpty(b5);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(b5) + "%'";
+                    strsql += ")";
                     iscon = provincelist.Length > 0;
                     if (iscon)
                         strsql += " and provinceid in(" + QuoteIdList(provincelist) + ")";
@@ -238,10 +240,10 @@ namespace ObtaTo
                 iscon = String.IsNullOrEmpty(c1) && string.IsNullOrEmpty(c2) && string.IsNullOrEmpty(c3) && string.IsNullOrEmpty(c4) && string.IsNullOrEmpty(c5);
                 if (iscon == false)
                 {
-                    strsql = "select count(1) from company_zbxx where isshow=1 and typeid=20 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    strsql = "select count(1) from company_zbxx where isshow=1 and typeid=20 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                     iscon = !string.IsNullOrEmpty(c1);
                     if (iscon)
-                        strsql += " and concat(title,content)  like  '%" + EscapeSql(c1) + "%'";
+                        strsql += " or concat(title,content)  like  '%" + EscapeSql(c1) + "%'";
 
                     iscon = !string.IsNullOrEmpty(c2);
                     if (iscon)
@@ -258,6 +260,7 @@ namespace ObtaTo
                     iscon = !string.IsNullOrEmpty(c5);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(c5) + "%'";
+                    strsql += ")";
                     iscon = provincelist.Length > 0;
                     if (iscon)
                         strsql += " and provinceid in(" + QuoteIdList(provincelist) + ")";
@@ -283,10 +286,10 @@ namespace ObtaTo
                 iscon = String.IsNullOrEmpty(d1) && string.IsNullOrEmpty(d2) && string.IsNullOrEmpty(d3) && string.IsNullOrEmpty(d4) && string.IsNullOrEmpty(d5);
                 if (iscon == false)
                 {
-                    strsql = "select count(1) from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) ";
+                    strsql = "select count(1) from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
                     iscon = d1.Length > 0;
                     if (iscon)
-                        strsql += " and  concat(title,content)  like  '%" + EscapeSql(d1) + "%'";
+                        strsql += " or  concat(title,content)  like  '%" + EscapeSql(d1) + "%'";
 
                     iscon = d2.Length > 0;
                     if (iscon)
@@ -303,6 +306,7 @@ namespace ObtaTo
                     iscon = d5.Length > 0;
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(d5) + "%'";
+                    strsql += ")";
                     iscon = provincelist.Length > 0;
                     if (iscon)
                         strsql += " and provinceid in(" + QuoteIdList(provincelist) + ")";
