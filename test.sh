@@ -5,7 +5,7 @@ set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-packages="mono-devel xvfb xauth mariadb-server"
+packages="mono-devel xvfb xauth mariadb-server iputils-ping rime-data-pinyin-simp rime-data-wubi gcc"
 missing=""
 for p in $packages; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
@@ -21,6 +21,7 @@ dotnet build LoginDemo.sln -nologo -v q || exit 1
 nuget=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f tests/results.xml
+export PATH="$PWD/stubs/cmd:$PATH"
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -xml tests/results.xml "$@"
 status=$?
 

@@ -460,7 +460,7 @@ namespace IxleVan.Client.BLL
                                 dtReturn.Rows.Add(nw);
 
                                 //然后进行递归绑定子集节点
-                                RecursionBind_Chinese_JGBM(dtReturn, dr2["JGMC"].ToString(), 2);
+                                RecursionBind_JGBM(dtReturn, dr2["JGBM"].ToString(), 2);
                             }
                         }
                     }
@@ -480,7 +480,7 @@ namespace IxleVan.Client.BLL
                             dtReturn.Rows.Add(nw);
 
                             //然后进行递归绑定子集节点
-                            RecursionBind_Chinese_JGBM(dtReturn, dr["JGBM"].ToString(), 2);
+                            RecursionBind_JGBM(dtReturn, dr["JGBM"].ToString(), 2);
                         }
                     }
                 }

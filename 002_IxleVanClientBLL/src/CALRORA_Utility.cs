@@ -522,6 +522,7 @@ namespace IxleVan.Client.BLL
                         else
                         {
                             uncheckint = n + 1;
+                            break;
                         }
                     }
                 }
@@ -627,7 +628,7 @@ namespace IxleVan.Client.BLL
             Image img = this.GetImageFromResource(fileName);
             MemoryStream mstream = new MemoryStream();
             img.Save(mstream, ImageFormat.Bmp);
-            return mstream.GetBuffer();
+            return mstream.ToArray();
         }    
         #endregion
 
