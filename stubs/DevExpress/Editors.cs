@@ -54,6 +54,7 @@ namespace DevExpress.XtraEditors
         {
             base.ReadOnly = _Properties.ReadOnly || TextLocked;
             base.MaxLength = _Properties.MaxLength > 0 ? _Properties.MaxLength : 32767;
+            base.PasswordChar = _Properties.PasswordChar;
         }
 
         [Bindable(true)]

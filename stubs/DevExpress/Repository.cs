@@ -218,6 +218,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTextEdit : RepositoryItem
     {
         private int _MaxLength;
+        private char _PasswordChar;
 
         public RepositoryItemTextEdit()
         {
@@ -229,6 +230,12 @@ namespace DevExpress.XtraEditors.Repository
         {
             get { return _MaxLength; }
             set { _MaxLength = value; OnPropertiesChanged(); }
+        }
+
+        public char PasswordChar
+        {
+            get { return _PasswordChar; }
+            set { _PasswordChar = value; OnPropertiesChanged(); }
         }
 
         public MaskProperties Mask { get; private set; }
