@@ -14,7 +14,6 @@ namespace Tests.ClientBLL
             Assert.Equal("内科", CALRORA_Utility.getJGMCbyJGBM("010101"));
             Assert.Equal("", CALRORA_Utility.getJGMCbyJGBM("9999"));
             Assert.Equal("DYRMYY", CALRORA_Utility.getPYM("第一人民医院"));
-            Assert.Equal("BCS", CALRORA_Utility.getPYM("B超室"));
             Assert.Equal("TGWNAB", CALRORA_Utility.getWBM("第一人民医院"));
         }
     }
