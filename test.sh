@@ -26,14 +26,15 @@ xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -xml tests/
 status=$?
 
 if [ -f tests/results.xml ]; then
-    total=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' total="[0-9]*"' | grep -o '[0-9]*')
-    passed=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*')
-    failed=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
-    skipped=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' skipped="[0-9]*"' | grep -o '[0-9]*')
-    errors=$(grep -o '<assembly [^>]*' tests/results.xml | grep -o ' errors="[0-9]*"' | grep -o '[0-9]*')
+    # one count of the runner's <assembly> element, 0 when absent
+    count() { grep -o '<assembly [^>]*' tests/results.xml | grep -o " $1=\"[0-9]*\"" | grep -o '[0-9]*' || echo 0; }
+    passed=$(count passed)
+    failed=$(count failed)
+    skipped=$(count skipped)
+    errors=$(count errors)
     failed=$((failed + errors))
-    echo "${passed:-0} passed, ${failed:-0} failed, ${skipped:-0} skipped"
-    [ "$failed" -eq 0 ] && [ "${passed:-0}" -gt 0 ] || status=1
+    echo "$passed passed, $failed failed, $skipped skipped"
+    [ "$failed" -eq 0 ] && [ "$passed" -gt 0 ] || status=1
 else
     echo "0 passed, 1 failed"
     status=1
