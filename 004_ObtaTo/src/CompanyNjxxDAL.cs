@@ -67,7 +67,7 @@ namespace ObtaTo
 
                     if (ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim().Length > 0)
                         m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim()) + "%'";
-                    m_strSQL = m_strSQL + ")";
+                    m_strSQL = m_strSQL + (m_strSQL.EndsWith("(0") ? " or 1)" : ")");
                         
                     //--------------------------关键字只发包含本省或全国范围的信息
                     if (ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
@@ -94,7 +94,7 @@ namespace ObtaTo
 
                         if (ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim().Length > 0)
                             m_strSQL = m_strSQL + " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(ds_gjz.Tables[0].Rows[0]["keywords20"].ToString().Trim()) + "%'";
-                        m_strSQL = m_strSQL + ")";
+                        m_strSQL = m_strSQL + (m_strSQL.EndsWith("(0") ? " or 1)" : ")");
 
                         //--------------------------关键字只发包含本省或全国范围的信息
                         if (ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)

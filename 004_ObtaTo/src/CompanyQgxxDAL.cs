@@ -83,7 +83,7 @@ namespace ObtaTo
                     {
                         sql += " or concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords10"].ToString().Trim()) + "%'";
                     }
-                    sql += ")";
+                    sql += sql.EndsWith("(0") ? " or 1)" : ")";
                     if (dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                     {
                         sql += " and provinceid in(" + SqlSafe.NumList(dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -114,7 +114,7 @@ namespace ObtaTo
                         {
                             sql += " or concat(title,content)  like  '%" + SqlSafe.Esc(dzDS.Tables[0].Rows[0]["keywords10"].ToString().Trim()) + "%'";
                         }
-                        sql += ")";
+                        sql += sql.EndsWith("(0") ? " or 1)" : ")";
                         if (dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                         {
                             sql += " and provinceid in(" + SqlSafe.NumList(dzDS.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";

@@ -121,7 +121,7 @@ namespace ObtaTo
                     {
                         Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
                     }
-                    Sql += ")";
+                    Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                     if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                     {
                         Sql += " and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -152,7 +152,7 @@ namespace ObtaTo
                         {
                             Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
                         }
-                        Sql += ")";
+                        Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                         if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                         {
                             Sql += "  and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -255,7 +255,7 @@ namespace ObtaTo
                     {
                         Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
                     }
-                    Sql += ")";
+                    Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                     if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                     {
                         Sql += " and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
@@ -286,7 +286,7 @@ namespace ObtaTo
                         {
                             Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
                         }
-                        Sql += ")";
+                        Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                         if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
                         {
                             Sql += "  and provinceid in(" + ProvinceIdList(userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";

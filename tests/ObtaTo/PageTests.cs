@@ -86,6 +86,25 @@ namespace Tests.ObtaTo
         }
 
         [Fact]
+        public void ASectionWithoutKeywordsListsTheSubscribedProvince()
+        {
+            string name = Db.Word(), w = Db.Word();
+            int province = Db.Id();
+            Db.Scalar("insert into company_dz(uid,provinceid,keywords6) values(" + Db.User(name) + ",'" + province + "','" + Db.Word() + "')");
+            for (int i = 0; i < 4; i++)
+            {
+                Db.Post(tables[i], "本省" + w + i, types[i], province: province);
+                Db.Post(tables[i], "外省" + w + i, types[i]);
+            }
+            foreach (int i in new[] { 0, 2, 3 })
+            {
+                int total;
+                Assert.Equal(new[] { "本省" + w + i }, Db.Titles(List(pages[i], 10, 1, name, out total)));
+                Assert.Equal(1, total);
+            }
+        }
+
+        [Fact]
         public void KeywordTwoBringsInNoHiddenOrOlderRows()
         {
             string name = Db.Word(), k1 = Db.Word(), k2 = Db.Word();
