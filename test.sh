@@ -5,7 +5,7 @@ set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
-packages="mono-devel xvfb xauth mariadb-server iputils-ping rime-data-pinyin-simp rime-data-wubi gcc"
+packages="mono-devel xvfb xauth mariadb-server iputils-ping rime-data-pinyin-simp rime-data-wubi gcc fonts-arphic-gbsn00lp"
 missing=""
 for p in $packages; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"

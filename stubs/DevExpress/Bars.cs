@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -137,14 +138,23 @@ namespace DevExpress.XtraBars
     {
         private object _EditValue;
         private bool _Syncing;
+        private string _LastText = "";
 
         public BarEditItem() : base(new ToolStripControlHost(new TextBox()))
         {
+            Shown.AvailableChanged += (s, e) => Box.Visible = Shown.Available;
             Box.TextChanged += (s, e) =>
             {
                 if (_Syncing) return;
                 decimal number;
                 RepositoryItemSpinEdit spin = Edit as RepositoryItemSpinEdit;
+                if (spin != null && !Regex.IsMatch(Box.Text, "^[0-9]*$"))
+                {
+                    // A spin edit takes digits only: other text is taken back.
+                    ShowText(_LastText);
+                    return;
+                }
+                _LastText = Box.Text;
                 if (spin != null && decimal.TryParse(Box.Text, out number))
                     _EditValue = spin.Limit(number);
                 else
@@ -164,15 +174,23 @@ namespace DevExpress.XtraBars
             set
             {
                 _EditValue = value;
-                _Syncing = true;
-                Box.Text = Convert.ToString(value);
-                _Syncing = false;
+                ShowText(Convert.ToString(value));
             }
+        }
+
+        private void ShowText(string text)
+        {
+            _Syncing = true;
+            Box.Text = _LastText = text;
+            Box.SelectionStart = text.Length;
+            _Syncing = false;
         }
 
         internal void Prepare(int width)
         {
-            if (width > 0) Shown.Width = width;
+            if (width > 0) Box.MinimumSize = new Size(width, 0);
+            RepositoryItemTextEdit text = Edit as RepositoryItemTextEdit;
+            if (text != null && text.MaxLength > 0) Box.MaxLength = text.MaxLength;
             if (Edit != null && Edit.Appearance.Options.UseFont && Edit.Appearance.Font != null) Box.Font = Edit.Appearance.Font;
         }
     }

@@ -182,6 +182,7 @@ namespace DevExpress.XtraEditors
                 control.TabStop = false;
                 control.Cursor = Cursors.Default;
                 control.Text = info.Kind == ButtonPredefines.Combo ? "▼" : info.Kind == ButtonPredefines.Close ? "×" : "…";
+                control.Visible = info.Visible;
                 control.Click += (s, e) => OnClickButton(new EditorButtonObjectInfoArgs(info, info.Appearance));
                 Controls.Add(control);
                 _ButtonControls.Add(control);
@@ -327,6 +328,12 @@ namespace DevExpress.XtraEditors
             IsPopupOpen = false;
             _ClosedAt = Environment.TickCount;
             _PopupForm.Hide();
+            if (closeMode != PopupCloseMode.Immediate)
+            {
+                // The drop-down is a window of its own: the keyboard goes back to the editor's form.
+                if (FindForm() != null) FindForm().Activate();
+                Focus();
+            }
             if (Closed != null) Closed(this, new ClosedEventArgs(closeMode));
         }
 
@@ -449,7 +456,7 @@ namespace DevExpress.XtraEditors
         private DataRow FindRow(object value)
         {
             DataTable table = Table;
-            if (table == null || value == null || string.IsNullOrEmpty(Properties.ValueMember)) return null;
+            if (table == null || value == null || value is DBNull || string.IsNullOrEmpty(Properties.ValueMember)) return null;
             foreach (DataRow row in table.Rows)
                 if (Convert.ToString(row[Properties.ValueMember]) == Convert.ToString(value)) return row;
             return null;

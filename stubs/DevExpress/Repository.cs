@@ -29,15 +29,20 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
+            Visible = true;
             Appearance = new AppearanceObject();
         }
 
         public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
             ImageLocation imageLocation, Image image) : this(kind)
         {
+            Visible = visible;
         }
 
         public ButtonPredefines Kind { get; private set; }
+
+        /// <summary>False keeps the button off the editor.</summary>
+        internal bool Visible { get; private set; }
 
         public AppearanceObject Appearance { get; private set; }
     }

@@ -42,6 +42,14 @@ namespace DevExpress.XtraGrid
             AllowUserToAddRows = false;
         }
 
+        /// <summary>The grid's font is the font of its cells and headers.</summary>
+        protected override void OnFontChanged(EventArgs e)
+        {
+            DefaultCellStyle.Font = Font;
+            ColumnHeadersDefaultCellStyle.Font = Font;
+            base.OnFontChanged(e);
+        }
+
         /// <summary>The view of this grid.</summary>
         public BaseView MainView
         {

@@ -88,6 +88,7 @@ namespace Tests.ClientBLL
                 Assert.Same(table, lookup.Properties.DataSource);
                 Assert.Equal(3, lookup.Properties.DropDownRows);
                 Assert.Equal(DBNull.Value, lookup.EditValue);
+                Assert.Equal("", lookup.Text);
                 CALRORA_Utility.DateTimePickerToViewStandard(picker, "2024-03-05");
                 Assert.Equal(new DateTime(2024, 3, 5), picker.Value.Date);
                 CALRORA_Utility.DateEditToViewStandard(date, "2024-03-05");

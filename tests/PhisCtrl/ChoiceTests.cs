@@ -60,6 +60,7 @@ namespace Tests.PhisCtrl
                 PhisUi.Press(list, Keys.Enter);
                 Assert.Equal("03", combo.EditValue);
                 Assert.Equal("王五", combo.Text);
+                Assert.True(combo.Focused);
                 combo.ZdyClearValue();
                 Assert.Equal("", combo.EditValue);
                 form.Close();
@@ -101,6 +102,7 @@ namespace Tests.PhisCtrl
                 grid.CurrentCell = grid.Rows[1].Cells[0];
                 PhisUi.Press(grid, Keys.Enter);
                 Assert.False(lookup.IsPopupOpen);
+                Assert.True(lookup.Focused);
                 Assert.Equal("01", lookup.EditValue);
                 Assert.Equal("张三", lookup.Text);
                 lookup.ZdyClearValue();

@@ -31,6 +31,8 @@ namespace Tests.PhisCtrl
             {
                 foreach (Control control in controls) PhisUi.AssertSongTi(control.Font);
                 PhisUi.AssertSongTi(split.Panel1.Font);
+                PhisUi.AssertSongTi(grid.DefaultCellStyle.Font);
+                PhisUi.AssertSongTi(grid.ColumnHeadersDefaultCellStyle.Font);
 
                 DataTable table = PhisUi.Table("01,张三,zs");
                 grid.DataSource = table;

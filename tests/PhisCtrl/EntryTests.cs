@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using IxleVan.Common.PhisCtrl;
 using Tests.Support;
@@ -48,6 +49,7 @@ namespace Tests.PhisCtrl
             UiThread.Run(() =>
             {
                 other.Top = 40;
+                Assert.DoesNotContain(number.Controls.Cast<Control>(), c => c.Visible && c.Text == "×");
                 // The default mask allows 4 integer digits and no decimals.
                 number.Text = "1234";
                 number.Text = "12345";

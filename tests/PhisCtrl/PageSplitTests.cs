@@ -37,7 +37,10 @@ namespace Tests.PhisCtrl
                 Assert.False(item("下页").Enabled);
                 item("上页").PerformClick();
                 item("首页").PerformClick();
-                ((ToolStripControlHost)items.First(i => i is ToolStripControlHost)).Control.Text = "3";
+                Control box = ((ToolStripControlHost)items.First(i => i is ToolStripControlHost)).Control;
+                Assert.Equal(62, box.Width);
+                box.Text = "3";
+                box.Text = "3a";
                 item("转入").PerformClick();
                 Assert.Equal(new[] { "11-20", "31-40", "21-30", "1-10", "21-30" }, pages);
                 Assert.Equal(3, split.ZdyPageNumber);
@@ -56,6 +59,7 @@ namespace Tests.PhisCtrl
                 split.ZdyShowLabPageSize = false;
                 Assert.False(item("转入").Available);
                 Assert.False(item("第").Available);
+                Assert.False(box.Visible);
                 Assert.False(item("每页10条").Available);
                 split.ZdyShowBtnCaption = false;
                 Assert.Equal("", items.OfType<ToolStripButton>().First().Text);
