@@ -12,14 +12,14 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraBars
 {
     #region 枚举
-    public enum BarCanDockStyle { Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, All = 31 }
-    public enum BarDockStyle { None = 0, Left = 1, Top = 2, Right = 3, Bottom = 4 }
-    public enum BarItemLinkAlignment { Default = 0, Left = 1, Right = 2 }
-    public enum BarItemPaintStyle { Standard = 0, Caption = 1, CaptionInMenu = 2, CaptionGlyph = 3 }
-    public enum BarItemVisibility { Always = 0, Never = 1 }
+    public enum BarCanDockStyle { Bottom }
+    public enum BarDockStyle { Bottom }
+    public enum BarItemLinkAlignment { Default, Right }
+    public enum BarItemPaintStyle { CaptionInMenu, CaptionGlyph }
+    public enum BarItemVisibility { Always, Never }
 
     [Flags]
-    public enum BarLinkUserDefines { None = 0, PaintStyle = 4, Width = 8, KeyTip = 16 }
+    public enum BarLinkUserDefines { PaintStyle = 1, Width = 2, KeyTip = 4 }
     #endregion
 
     #region 事件
@@ -276,7 +276,7 @@ namespace DevExpress.XtraBars
         internal void Build()
         {
             Strip.Items.Clear();
-            Strip.Dock = DockStyle == BarDockStyle.Top ? System.Windows.Forms.DockStyle.Top : System.Windows.Forms.DockStyle.Bottom;
+            Strip.Dock = System.Windows.Forms.DockStyle.Bottom;
             for (int pass = 0; pass < 2; pass++)
             {
                 for (int i = 0; i < LinksPersistInfo.Count; i++)

@@ -17,9 +17,9 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { Default = 0, MiddleCenter = 5 }
+    public enum ImageLocation { MiddleCenter }
 
-    public enum PopupCloseMode { Normal = 0, Cancel = 1, Immediate = 2 }
+    public enum PopupCloseMode { Normal, Cancel, Immediate }
 
     #region 文本编辑
     /// <summary>
@@ -65,15 +65,7 @@ namespace DevExpress.XtraEditors
             {
                 _EditValue = value;
                 ShowValue();
-                OnEditValueChanged();
             }
-        }
-
-        public event EventHandler EditValueChanged;
-
-        protected void OnEditValueChanged()
-        {
-            if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
         }
 
         /// <summary>Shows EditValue as text.</summary>
@@ -122,7 +114,6 @@ namespace DevExpress.XtraEditors
                 }
                 _LastText = base.Text;
                 _EditValue = ParseEditText(base.Text, _EditValue);
-                OnEditValueChanged();
             }
             base.OnTextChanged(e);
         }
@@ -646,19 +637,12 @@ namespace DevExpress.XtraEditors
                 _Syncing = true;
                 Checked = value is bool && (bool)value;
                 _Syncing = false;
-                if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
             }
         }
 
-        public event EventHandler EditValueChanged;
-
         protected override void OnCheckedChanged(EventArgs e)
         {
-            if (!_Syncing)
-            {
-                _EditValue = Checked;
-                if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
-            }
+            if (!_Syncing) _EditValue = Checked;
             base.OnCheckedChanged(e);
         }
     }
@@ -725,11 +709,8 @@ namespace DevExpress.XtraEditors
                 _EditValue = value;
                 foreach (RadioButton radio in Controls)
                     radio.Checked = Equals(((RadioGroupItem)radio.Tag).Value, value);
-                if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
             }
         }
-
-        public event EventHandler EditValueChanged;
 
         private void ShowItems()
         {

@@ -11,11 +11,11 @@ using DevExpress.XtraEditors.Mask;
 namespace DevExpress.XtraEditors.Controls
 {
     #region 枚举
-    public enum BorderStyles { Default = 0, NoBorder = 1, Simple = 2 }
-    public enum ButtonPredefines { Ellipsis = 0, Close = 1, Combo = 13 }
-    public enum HeaderClickMode { Sorting = 0, AutoSearch = 1 }
-    public enum SearchMode { OnlyInPopup = 0, AutoComplete = 1 }
-    public enum TextEditStyles { Standard = 0, DisableTextEditor = 1, HideTextEditor = 2 }
+    public enum BorderStyles { Default, NoBorder }
+    public enum ButtonPredefines { Ellipsis, Close, Combo }
+    public enum HeaderClickMode { AutoSearch }
+    public enum SearchMode { AutoComplete }
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     #endregion
 
     #region 按钮
@@ -145,7 +145,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None = 0, Numeric = 3, RegEx = 4 }
+    public enum MaskType { RegEx }
 
     /// <summary>
     /// The edit mask; with MaskType.RegEx, text that does not match EditMask is kept out.

@@ -59,7 +59,7 @@ namespace DevExpress.Utils
         }
     }
 
-    public enum DefaultBoolean { True = 0, False = 1, Default = 2 }
+    public enum DefaultBoolean { True }
     #endregion
 
     #region 集合

@@ -34,8 +34,6 @@ namespace DevExpress.XtraGrid
     /// </summary>
     public class GridControl : DataGridView
     {
-        private BaseView _MainView;
-
         public GridControl()
         {
             ReadOnly = true;
@@ -48,12 +46,6 @@ namespace DevExpress.XtraGrid
             DefaultCellStyle.Font = Font;
             ColumnHeadersDefaultCellStyle.Font = Font;
             base.OnFontChanged(e);
-        }
-
-        /// <summary>The view of this grid.</summary>
-        public BaseView MainView
-        {
-            get { return _MainView ?? (_MainView = new BaseView(this)); }
         }
 
         /// <summary>The column headers and then every row as shown.</summary>

@@ -1,4 +1,4 @@
-/* Stand-in for the Windows imm32.dll: the five input-method calls PhisCtrlPubMethod makes,
+/* Stand-in for the Windows imm32.dll: the four input-method calls PhisCtrlPubMethod makes,
    answering that no input method is open, so SetImeHalf changes nothing. */
 
 /* No input context. */
@@ -11,12 +11,6 @@ void *ImmGetContext(void *hwnd)
 int ImmGetOpenStatus(void *himc)
 {
     return 0;
-}
-
-/* Opening or closing is accepted and has no effect. */
-int ImmSetOpenStatus(void *himc, int open)
-{
-    return 1;
 }
 
 /* Half-width, no sentence mode. */
