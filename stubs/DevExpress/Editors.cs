@@ -94,7 +94,7 @@ namespace DevExpress.XtraEditors
         private bool MaskAllows(string text)
         {
             MaskProperties mask = _Properties.Mask;
-            if (mask.MaskType != MaskType.RegEx || string.IsNullOrEmpty(mask.EditMask)) return true;
+            if (string.IsNullOrEmpty(mask.EditMask)) return true;
             return Regex.IsMatch(text, "^(?:" + mask.EditMask + ")$");
         }
 
@@ -322,7 +322,8 @@ namespace DevExpress.XtraEditors
             if (closeMode != PopupCloseMode.Immediate)
             {
                 // The drop-down is a window of its own: the keyboard goes back to the editor's form.
-                if (FindForm() != null) FindForm().Activate();
+                Form form = FindForm();
+                if (form != null) form.Activate();
                 Focus();
             }
             if (Closed != null) Closed(this, new ClosedEventArgs(closeMode));
