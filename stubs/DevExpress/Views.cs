@@ -34,6 +34,8 @@ namespace DevExpress.XtraGrid
     /// </summary>
     public class GridControl : DataGridView
     {
+        private BaseView _MainView;
+
         public GridControl()
         {
             ReadOnly = true;
@@ -46,6 +48,12 @@ namespace DevExpress.XtraGrid
             DefaultCellStyle.Font = Font;
             ColumnHeadersDefaultCellStyle.Font = Font;
             base.OnFontChanged(e);
+        }
+
+        /// <summary>The view of this grid.</summary>
+        public BaseView MainView
+        {
+            get { return _MainView ?? (_MainView = new BaseView(this)); }
         }
 
         /// <summary>The column headers and then every row as shown.</summary>

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
+using DevExpress.XtraExport;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using IxleVan.Client.BLL;
@@ -27,6 +28,22 @@ namespace Tests.ClientBLL
             return table;
         }
 
+        /// <summary>An export provider over a file, which it closes when disposed.</summary>
+        private class FileProvider : IExportProvider
+        {
+            public FileProvider(string file) { Stream = File.Create(file); }
+
+            public Stream Stream { get; private set; }
+
+            public bool Disposed { get; private set; }
+
+            public void Dispose()
+            {
+                Stream.Dispose();
+                Disposed = true;
+            }
+        }
+
         [Fact]
         public void GridTreeAndChartAreExportedToTheNamedFile()
         {
@@ -37,6 +54,18 @@ namespace Tests.ClientBLL
             Assert.Equal(file, UiThread.Run(() => CALRORA_ExportToExcel.ExportDataGridViewToExcel(grid, file)));
             Assert.Equal(new[] { "CODE\tNAME", "01\t一院", "02\t二院" }, File.ReadAllLines(file, Encoding.GetEncoding("gb2312")));
             UiThread.Run(() => form.Close());
+
+            GridControl gridControl = UiThread.Make(() => new GridControl());
+            form = UiThread.Show(gridControl);
+            FileProvider provider = new FileProvider(file);
+            UiThread.Run(() =>
+            {
+                gridControl.DataSource = Companies();
+                CALRORA_Utility.ExportTo(provider, gridControl.MainView);
+                form.Close();
+            });
+            Assert.True(provider.Disposed);
+            Assert.Equal(new[] { "CODE\tNAME", "01\t一院", "02\t二院" }, File.ReadAllLines(file, Encoding.GetEncoding("gb2312")));
 
             Func<string, string>[] exports =
             {
