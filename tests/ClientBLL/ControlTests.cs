@@ -51,8 +51,9 @@ namespace Tests.ClientBLL
             Form form = UiThread.Show(grid);
             UiThread.Run(() => grid.DataSource = Companies());
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            string[] shown = new[] { "CODE\tNAME", "01\t一院", "02\t二院" };
             Assert.Equal(file, UiThread.Run(() => CALRORA_ExportToExcel.ExportDataGridViewToExcel(grid, file)));
-            Assert.Equal(new[] { "CODE\tNAME", "01\t一院", "02\t二院" }, File.ReadAllLines(file, Encoding.GetEncoding("gb2312")));
+            Assert.Equal(shown, File.ReadAllLines(file, Encoding.GetEncoding("gb2312")));
             UiThread.Run(() => form.Close());
 
             GridControl gridControl = UiThread.Make(() => new GridControl());
@@ -65,7 +66,7 @@ namespace Tests.ClientBLL
                 form.Close();
             });
             Assert.True(provider.Disposed);
-            Assert.Equal(new[] { "CODE\tNAME", "01\t一院", "02\t二院" }, File.ReadAllLines(file, Encoding.GetEncoding("gb2312")));
+            Assert.Equal(shown, File.ReadAllLines(file, Encoding.GetEncoding("gb2312")));
 
             Func<string, string>[] exports =
             {
