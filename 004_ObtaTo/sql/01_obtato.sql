@@ -28,11 +28,7 @@ CREATE TABLE type_city (
 ) DEFAULT CHARSET=utf8mb4;
 
 -- categories: 5 工程类, 6 产品类, 7 服务类, 20 中标类
-CREATE TABLE type_other (
-    id INT PRIMARY KEY,
-    pid INT NOT NULL DEFAULT 0,
-    name VARCHAR(50) NOT NULL DEFAULT ''
-) DEFAULT CHARSET=utf8mb4;
+CREATE TABLE type_other LIKE type_city;
 
 -- tenders; typeid 20 are winning bids
 CREATE TABLE company_zbxx (
@@ -52,19 +48,8 @@ CREATE TABLE company_zbxx (
 CREATE TABLE company_jyxx LIKE company_zbxx;
 
 -- purchase requests
-CREATE TABLE company_qgxx (
-    id INT AUTO_INCREMENT PRIMARY KEY,
-    uid INT NOT NULL,
-    provinceid INT NOT NULL DEFAULT 0,
-    cityid INT NOT NULL DEFAULT 0,
-    typeid INT NOT NULL DEFAULT 0,
-    title VARCHAR(255) NOT NULL DEFAULT '',
-    content TEXT NOT NULL,
-    addtime DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
-    isshow INT NOT NULL DEFAULT 0,
-    ishidden INT NOT NULL DEFAULT 0,
-    endday DATE NULL
-) DEFAULT CHARSET=utf8mb4;
+CREATE TABLE company_qgxx LIKE company_zbxx;
+ALTER TABLE company_qgxx ADD endday DATE NULL;
 
 -- proposed projects
 CREATE TABLE company_njxx LIKE company_qgxx;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using IxleVan.Client.BLL;
+using Tests.ObtaTo;
 using Xunit;
 using static Tests.ClientBLL.DataServiceSession;
 
@@ -28,7 +29,7 @@ namespace Tests.ClientBLL
                 CALRORA_LogHelper.WriteExceptionLog(this, new InvalidOperationException("出错" + mark));
                 return 0;
             });
-            var rows = Sql("SELECT RYBM, JGBM, RZLX, CKMC, RZNR, SZBM, GJZ FROM WPH_LOG WHERE RZNR LIKE @p0 ORDER BY RZID", "%" + mark + "%");
+            var rows = Db.Sql("SELECT RYBM, JGBM, RZLX, CKMC, RZNR, SZBM, GJZ FROM WPH_LOG WHERE RZNR LIKE @p0 ORDER BY RZID", "%" + mark + "%");
             Assert.Equal(new[] { "登录", "修改", "系统错误记录" }, Column(rows, "RZLX"));
             Assert.Equal(new[] { "000001", "000001", "000001" }, Column(rows, "RYBM"));
             Assert.Equal(GetType().FullName, rows.Rows[2]["CKMC"]);

@@ -1,16 +1,13 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Linq;
 using IxleVan.Client.BLL;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests.ClientBLL
 {
     /// <summary>
-    /// What the host program puts in the "system" cache before the data-service jobs run, and a
-    /// look into the tables the data service writes.
+    /// What the host program puts in the "system" cache before the data-service jobs run.
     /// </summary>
     public static class DataServiceSession
     {
@@ -45,28 +42,6 @@ namespace Tests.ClientBLL
         public static string[] Column(DataTable table, string column)
         {
             return table.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
-        }
-
-        /// <summary>Runs parameterised SQL (@p0, @p1 …) on the test database; a query's rows.</summary>
-        public static DataTable Sql(string sql, params object[] values)
-        {
-            MySqlConnectionStringBuilder b = new MySqlConnectionStringBuilder();
-            b.Server = ConfigurationManager.AppSettings["server"];
-            b.Database = ConfigurationManager.AppSettings["dataname"];
-            b.UserID = ConfigurationManager.AppSettings["user"];
-            b.Password = ConfigurationManager.AppSettings["pwd"];
-            b.CharacterSet = "utf8mb4";
-            using (MySqlConnection conn = new MySqlConnection(b.ConnectionString))
-            {
-                MySqlCommand cmd = new MySqlCommand(sql, conn);
-                for (int i = 0; i < values.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                }
-                DataTable table = new DataTable();
-                new MySqlDataAdapter(cmd).Fill(table);
-                return table;
-            }
         }
     }
 }

@@ -62,12 +62,12 @@ namespace Tests.ObtaTo
         public void AreasAndCategoriesComeByTheirParent()
         {
             int p = Db.Id();
-            Db.Scalar("insert into type_city(id,pid,name) values(" + p + ",0,'河北省'),(" + (p + 1) + "," + p + ",'石家庄'),(" + (p + 2) + "," + p + ",'唐山')");
+            Db.Scalar("insert into type_city(id,pid,name) values(@p0,0,'河北省'),(@p1,@p0,'石家庄'),(@p2,@p0,'唐山')", p, p + 1, p + 2);
             DataRow[] provinces = UserLoginDAL.GetArea("0").Tables[0].Rows.Cast<DataRow>().ToArray();
             Assert.All(provinces, r => Assert.Equal(0, r["pid"]));
             Assert.Contains(provinces, r => (int)r["id"] == p && (string)r["name"] == "河北省");
             Assert.Equal(new[] { "唐山", "石家庄" }, UserLoginDAL.GetArea(p.ToString()).Tables[0].Rows.Cast<DataRow>().Select(r => (string)r["name"]).OrderBy(n => n));
-            Db.Scalar("insert into type_other(id,pid,name) values(" + p + "," + p + ",'工程类')");
+            Db.Scalar("insert into type_other(id,pid,name) values(@p0,@p0,'工程类')", p);
             Assert.Equal("工程类", UserLoginDAL.GetCartegory(p.ToString()).Tables[0].Rows[0]["name"]);
         }
 

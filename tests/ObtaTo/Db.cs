@@ -1,28 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using MySQLDriverCS;
+using MySqlConnector;
 using ObtaTo;
 
 namespace Tests.ObtaTo
 {
     /// <summary>
-    /// Test rows, written with plain SQL on the connection ObtaTo makes from the settings.
+    /// Test rows, written with parameterised SQL on the connection ObtaTo makes from the settings.
     /// </summary>
     internal static class Db
     {
-        public static object Scalar(string sql)
+        /// <summary>Runs SQL with the values as @p0, @p1 …; a query's rows.</summary>
+        public static DataTable Sql(string sql, params object[] values)
         {
-            MySQLConnection conn = MySqlData.MyConn();
-            conn.Open();
-            try
+            using (MySqlConnection conn = new MySqlConnection(MySqlData.MyConn().ConnectionString))
             {
-                return new MySQLCommand(sql, conn).ExecuteScalar();
+                MySqlCommand cmd = new MySqlCommand(sql, conn);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                }
+                DataTable table = new DataTable();
+                new MySqlDataAdapter(cmd).Fill(table);
+                return table;
             }
-            finally
-            {
-                conn.Close();
-            }
+        }
+
+        /// <summary>The first value of the first row, or null without rows.</summary>
+        public static object Scalar(string sql, params object[] values)
+        {
+            DataTable table = Sql(sql, values);
+            return table.Rows.Count > 0 ? table.Rows[0][0] : null;
         }
 
         /// <summary>A word no other row holds.</summary>
@@ -40,16 +50,16 @@ namespace Tests.ObtaTo
         /// <summary>Adds a user and answers its uid.</summary>
         public static int User(string name, string pwd = "")
         {
-            Scalar("insert into web_members(Username,Password) values('" + name + "','" + pwd + "')");
-            return Convert.ToInt32(Scalar("select uid from web_members where Username='" + name + "'"));
+            Scalar("insert into web_members(Username,Password) values(@p0,@p1)", name, pwd);
+            return Convert.ToInt32(Scalar("select uid from web_members where Username=@p0", name));
         }
 
         /// <summary>Adds a row to a company_* table and answers its id.</summary>
         public static int Post(string table, string title, int typeid = 5, int daysAgo = 0, int ishidden = 0, int province = 11, int uid = 0, int isshow = 1)
         {
-            Scalar("insert into " + table + "(uid,provinceid,typeid,title,content,addtime,isshow,ishidden) values(" + uid + "," + province + "," + typeid +
-                   ",'" + title + "','内容',date_add(now(),interval -" + daysAgo + " day)," + isshow + "," + ishidden + ")");
-            return Convert.ToInt32(Scalar("select max(id) from " + table + " where title='" + title + "'"));
+            Scalar("insert into " + table + "(uid,provinceid,typeid,title,content,addtime,isshow,ishidden) values(@p0,@p1,@p2,@p3,'内容',date_add(now(),interval -@p4 day),@p5,@p6)",
+                   uid, province, typeid, title, daysAgo, isshow, ishidden);
+            return Convert.ToInt32(Scalar("select max(id) from " + table + " where title=@p0", title));
         }
 
         /// <summary>
@@ -58,17 +68,19 @@ namespace Tests.ObtaTo
         /// </summary>
         public static void Subscribe(int uid, string provinces, params string[] words)
         {
-            string columns = "", values = "";
+            string columns = "", marks = "";
+            List<object> values = new List<object> { uid, provinces };
             for (int g = 0; g < 4; g++)
             {
                 for (int j = 0; j < words.Length; j++)
                 {
                     int n = g * 5 + j + 1;
                     columns += ",keywords" + (n == 1 ? "" : n.ToString());
-                    values += ",'" + words[j] + g + "'";
+                    marks += ",@p" + values.Count;
+                    values.Add(words[j] + g);
                 }
             }
-            Scalar("insert into company_dz(uid,provinceid" + columns + ") values(" + uid + ",'" + provinces + "'" + values + ")");
+            Scalar("insert into company_dz(uid,provinceid" + columns + ") values(@p0,@p1" + marks + ")", values.ToArray());
         }
 
         public static string[] Titles(DataTable table)

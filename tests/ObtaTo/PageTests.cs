@@ -90,7 +90,7 @@ namespace Tests.ObtaTo
         {
             string name = Db.Word(), w = Db.Word();
             int province = Db.Id();
-            Db.Scalar("insert into company_dz(uid,provinceid,keywords6) values(" + Db.User(name) + ",'" + province + "','" + Db.Word() + "')");
+            Db.Scalar("insert into company_dz(uid,provinceid,keywords6) values(@p0,@p1,@p2)", Db.User(name), province.ToString(), Db.Word());
             for (int i = 0; i < 4; i++)
             {
                 Db.Post(tables[i], "本省" + w + i, types[i], province: province);
@@ -147,7 +147,7 @@ namespace Tests.ObtaTo
             string w = Db.Word();
             for (int n = 1; n <= 3; n++)
             {
-                Db.Scalar("insert into web_infomation(ty,title) values(10,'法规" + n + w + "')");
+                Db.Scalar("insert into web_infomation(ty,title) values(10,@p0)", "法规" + n + w);
                 Db.Post("company_zbxx", "免费" + n + w, daysAgo: 10);
             }
             Db.Post("company_zbxx", "新" + w);

@@ -68,12 +68,12 @@ namespace Tests.ObtaTo
             Db.Post("company_njxx", "拟建" + w);
             Assert.Equal("拟建" + w, CompanyNjxxDAL.CompanyNjxxInfo().Tables[0].Rows[0]["title"]);
 
-            Db.Scalar("insert into web_infomation(ty,title,content) values(11,'资讯" + w + "','内容'),(10,'法规" + w + "','内容')");
+            Db.Scalar("insert into web_infomation(ty,title,content) values(11,@p0,'内容'),(10,@p1,'内容')", "资讯" + w, "法规" + w);
             Assert.Equal("资讯" + w, LeftPageDAL.TjInfo().Tables[0].Rows[0]["title"]);
             DataRow law = LeftPageDAL.CompanyYxclInfo().Tables[0].Rows[0];
             Assert.Equal(new[] { "法规" + w, Db.Scalar("select cast(curdate() as char)") }, new[] { law["title"], law["sendtime"] });
 
-            Db.Scalar("insert into web_ads(filename,linkurl,startdate,enddate,ty) values('广告" + w + "','http://127.0.0.1/',1699963200,1702555200,17)");
+            Db.Scalar("insert into web_ads(filename,linkurl,startdate,enddate,ty) values(@p0,'http://127.0.0.1/',1699963200,1702555200,17)", "广告" + w);
             try
             {
                 DataRow ad = LeftPageDAL.AdsInfo().Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["filename"] == "广告" + w);
@@ -81,7 +81,7 @@ namespace Tests.ObtaTo
             }
             finally
             {
-                Db.Scalar("delete from web_ads where filename='广告" + w + "'");
+                Db.Scalar("delete from web_ads where filename=@p0", "广告" + w);
             }
         }
     }
