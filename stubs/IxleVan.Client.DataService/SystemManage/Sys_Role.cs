@@ -16,10 +16,7 @@ namespace IxleVan.Client.DataService.SystemManage
         /// </summary>
         public DataSet Sys_Role_GetGncdData()
         {
-            return DataServiceDb.Answer(delegate
-            {
-                return DataServiceDb.Query("SELECT * FROM SYS_GNCD ORDER BY MCODE");
-            });
+            return new Sys_Menu().Sys_Menu_GetAllMenuData();
         }
 
         /// <summary>
