@@ -95,7 +95,7 @@ namespace IxleVan.Client.BLL
 					stream.Close();
 				}
 			}
-			catch {MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); }
+			catch {MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); str = ""; }
 			
 			return str;
 		}
@@ -125,14 +125,14 @@ namespace IxleVan.Client.BLL
 
 			try
 			{
-				Stream stream = saveFileDialog.OpenFile();
-				GridControl1.ExportToXls(stream);
-				stream.Close();
+				using (Stream stream = saveFileDialog.OpenFile())
+				{
+					GridControl1.ExportToXls(stream);
+				}
 			}
-			catch {MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); }
+			catch {MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); return ""; }
 
-			// The path is returned even when the export failed, so a non-empty result does not
-			// prove that the file was written.
+			// The path is returned only when the file was written; a failure gives "".
 			return saveFileDialog.FileName;
 		}
 
@@ -175,14 +175,13 @@ namespace IxleVan.Client.BLL
 					stream.Close();
 
 					MessageProcess.ShowWarning("导出数据超时！可能是记录集数据过多！");
+					return "";
 				}
-                // After the catch block runs, the dialog close and the stream close repeat here,
-                // so both must tolerate being called twice.
                 CALRORA_Utility.CloseWaitDialog();
 				stream.Close();
 
 			}
-			catch { MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); }
+			catch { MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); return ""; }
 			return saveFileDialog.FileName;
 			
 		}
@@ -210,11 +209,12 @@ namespace IxleVan.Client.BLL
 			}
 			try
 			{
-				Stream stream = saveFileDialog.OpenFile();
-				ChartControl1.ExportToXls(stream);
-				stream.Close();
+				using (Stream stream = saveFileDialog.OpenFile())
+				{
+					ChartControl1.ExportToXls(stream);
+				}
 			}
-			catch { MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); }
+			catch { MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); return ""; }
 
 			return saveFileDialog.FileName;
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Text;
 using IxleVan.Common.EnterpriseLibrary.Configuration;
 using IxleVan.Common.EnterpriseLibrary.Log;
@@ -63,9 +64,7 @@ namespace IxleVan.Client.BLL
                     MessageProcess.ShowError("系统日志新增失败！请联系系统管理员！");
 
                     //写入本地日志文件
-                    LogTxtHelper log = new LogTxtHelper(Environment.SystemDirectory + "\\CalroraAppLog.log");
-                    // This overload writes the fallback log under the Windows system directory,
-                    // while the other overloads use DN_CalroraLogFilePath.
+                    LogTxtHelper log = new LogTxtHelper(GetSysCacheItem.DN_CalroraLogFilePath);
                     log.WriteTxtLog("系统日志新增失败！请联系系统管理员！\n\n1.是不是没有建表WPH_LOG！\n2.是不是WPH_LOG中的自增的字段没有设置？\n3.是不是WPH_LOG所在的库被锁定？");
                 }
             }
@@ -109,21 +108,20 @@ namespace IxleVan.Client.BLL
                 string paramSZBM = _TableName;
                 string paramGJZ = _Keyword;
 
-                // Values are concatenated without XML escaping, so a '<' or '&' in any field
-                // yields malformed XML.
+                // Values are XML-escaped, so a '<' or '&' in any field reaches the log as typed.
                 System.Text.StringBuilder TabXML = new System.Text.StringBuilder();
                 TabXML.Append("<IxleVan>");
                 TabXML.Append("  <XmlDataTable>");
                 //用日志暂时没有此字段
                 TabXML.Append("   <RZFL></RZFL>");
-                TabXML.Append("   <RYBM>" + paramRYBM + "</RYBM>");
-                TabXML.Append("   <JGBM>" + paramJGBM + "</JGBM>");
-                TabXML.Append("   <IPDZ>" + paramIPDZ + "</IPDZ>");
-                TabXML.Append("   <RZLX>" + paramRZLX + "</RZLX>");
-                TabXML.Append("   <CKMC>" + paramCKMC + "</CKMC>");
-                TabXML.Append("   <RZNR>" + paramRZNR + "</RZNR>");
-                TabXML.Append("   <SZBM>" + paramSZBM + "</SZBM>");
-                TabXML.Append("   <GJZ>" + paramGJZ + "</GJZ>");
+                TabXML.Append("   <RYBM>" + SecurityElement.Escape(paramRYBM) + "</RYBM>");
+                TabXML.Append("   <JGBM>" + SecurityElement.Escape(paramJGBM) + "</JGBM>");
+                TabXML.Append("   <IPDZ>" + SecurityElement.Escape(paramIPDZ) + "</IPDZ>");
+                TabXML.Append("   <RZLX>" + SecurityElement.Escape(paramRZLX) + "</RZLX>");
+                TabXML.Append("   <CKMC>" + SecurityElement.Escape(paramCKMC) + "</CKMC>");
+                TabXML.Append("   <RZNR>" + SecurityElement.Escape(paramRZNR) + "</RZNR>");
+                TabXML.Append("   <SZBM>" + SecurityElement.Escape(paramSZBM) + "</SZBM>");
+                TabXML.Append("   <GJZ>" + SecurityElement.Escape(paramGJZ) + "</GJZ>");
                 TabXML.Append("  </XmlDataTable>");
                 TabXML.Append("</IxleVan>");
 

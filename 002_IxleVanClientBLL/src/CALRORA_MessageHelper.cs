@@ -3,6 +3,7 @@ using System.Net;
 using System.Windows.Forms;
 using IxleVan.Common.EnterpriseLibrary.Configuration;
 using IxleVan.Common.EnterpriseLibrary.Log;
+using IxleVan.Common.EnterpriseLibrary.Net;
 using IxleVan.Common.EnterpriseLibrary.Text;
 using IxleVan.Client.DataService.SystemManage;
 using IxleVan.Common.DataModel;
@@ -56,14 +57,14 @@ namespace IxleVan.Client.BLL
         #region 个人发个人
         public static bool SendMessageToUser(string[] arrJS_RYBM, string XXBT, string XXNR, string XXLX, string XT_YXYW)
         {
-            return new Sys_Message().Sys_Message_InsertMessageToUser(GetSysCacheItem.RYBM, IPAddress.Any.ToString(), XXLX, arrJS_RYBM, XXBT, XXNR, XT_YXYW);
+            return new Sys_Message().Sys_Message_InsertMessageToUser(GetSysCacheItem.RYBM, NetHelper.IPAddress(), XXLX, arrJS_RYBM, XXBT, XXNR, XT_YXYW);
         }  
         #endregion
 
         #region 个人发单位
         public static bool SendMessageToCompany(string JS_JGBM, string XXBT, string XXNR, string XXLX, string XT_YXYW)
         {
-            return new Sys_Message().Sys_Message_InsertMessageToCompany(GetSysCacheItem.RYBM, IPAddress.Any.ToString(), XXLX, JS_JGBM, XXBT, XXNR, XT_YXYW);
+            return new Sys_Message().Sys_Message_InsertMessageToCompany(GetSysCacheItem.RYBM, NetHelper.IPAddress(), XXLX, JS_JGBM, XXBT, XXNR, XT_YXYW);
         } 
         #endregion
     }

@@ -108,12 +108,18 @@ namespace IxleVan.Client.BLL
             CALRORA_Utility.SetWaitDialogCaption("正在将数据转至Excel(可能需几分钟)");
             Cursor c = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
-            BaseExportLink link = gv.CreateExportLink(provider);
-            (link as GridViewExportLink).ExpandAll = false;
-            link.ExportTo(true);
-            provider.Dispose();
-            Cursor.Current = c;
-            CALRORA_Utility.CloseWaitDialog();
+            try
+            {
+                BaseExportLink link = gv.CreateExportLink(provider);
+                (link as GridViewExportLink).ExpandAll = false;
+                link.ExportTo(true);
+            }
+            finally
+            {
+                provider.Dispose();
+                Cursor.Current = c;
+                CALRORA_Utility.CloseWaitDialog();
+            }
         }  
         #endregion
 
@@ -625,10 +631,12 @@ namespace IxleVan.Client.BLL
 
         public byte[] GetImageData(string fileName)
         {
-            Image img = this.GetImageFromResource(fileName);
-            MemoryStream mstream = new MemoryStream();
-            img.Save(mstream, ImageFormat.Bmp);
-            return mstream.ToArray();
+            using (Image img = this.GetImageFromResource(fileName))
+            using (MemoryStream mstream = new MemoryStream())
+            {
+                img.Save(mstream, ImageFormat.Bmp);
+                return mstream.ToArray();
+            }
         }    
         #endregion
 
@@ -1056,7 +1064,7 @@ namespace IxleVan.Client.BLL
                 MessageBox.Show("系统错误，Config文件中Key名为“" + sWebServiceURLKeyName + "”的值不能为空！");
                 return sWebServiceURL;
             }
-            if (sWebServiceURLconfig.IndexOf("http://") > -1 || sWebServiceURLconfig.IndexOf("HTTP://") > -1)
+            if (sWebServiceURLconfig.IndexOf("http://") > -1 || sWebServiceURLconfig.IndexOf("HTTP://") > -1 || sWebServiceURLconfig.IndexOf("https://") > -1 || sWebServiceURLconfig.IndexOf("HTTPS://") > -1)
             { sWebServiceURL = sWebServiceURLconfig; }
             else
             {

@@ -494,7 +494,7 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                Regex rg = new Regex(@"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+                Regex rg = new Regex(@"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -516,7 +516,7 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                Regex rg = new Regex(@"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+                Regex rg = new Regex(@"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -541,9 +541,9 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                // A match is either three digits, a hyphen and eight digits, or four digits, a
+                // The whole text must be either three digits, a hyphen and eight digits, or four digits, a
                 // hyphen and seven digits. "010-12345678" matches the first form.
-                Regex rg = new Regex(@"\d{3}-\d{8}|\d{4}-\d{7}");
+                Regex rg = new Regex(@"^(\d{3}-\d{8}|\d{4}-\d{7})$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -565,7 +565,7 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                Regex rg = new Regex(@"\d{3}-\d{8}|\d{4}-\d{7}");
+                Regex rg = new Regex(@"^(\d{3}-\d{8}|\d{4}-\d{7})$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -590,7 +590,7 @@ namespace IxleVan.Client.BLL
                 // This adds a third form, eleven digits in a row, for mobile numbers such as
                 // "13000000000". The two hyphenated forms are the same as in
                 // CheckTextBoxIsPhoneNumber.
-                Regex rg = new Regex(@"\d{3}-\d{8}|\d{4}-\d{7}|\d{11}");
+                Regex rg = new Regex(@"^(\d{3}-\d{8}|\d{4}-\d{7}|\d{11})$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -612,7 +612,7 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                Regex rg = new Regex(@"\d{3}-\d{8}|\d{4}-\d{7}|\d{11}");
+                Regex rg = new Regex(@"^(\d{3}-\d{8}|\d{4}-\d{7}|\d{11})$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -634,10 +634,9 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                // A match is six digits whose first digit is 1 to 9 and which are not followed by
-                // another digit. "100080" matches; "012345" does not start a match at its first
-                // digit.
-                Regex rg = new Regex(@"[1-9]\d{5}(?!\d)");
+                // The whole text must be six digits whose first digit is 1 to 9. "100080" matches;
+                // "012345" and "a100080" do not.
+                Regex rg = new Regex(@"^[1-9]\d{5}$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -659,7 +658,7 @@ namespace IxleVan.Client.BLL
             string str = ob.Text;
             if (str.Length != 0)
             {
-                Regex rg = new Regex(@"[1-9]\d{5}(?!\d)");
+                Regex rg = new Regex(@"^[1-9]\d{5}$");
                 if (!rg.IsMatch(str))
                 {
                     Application.DoEvents();
@@ -722,14 +721,13 @@ namespace IxleVan.Client.BLL
         /// </summary>
         public static bool IsValidIP(string ip)
         {
-            // The text must first show a dotted four-number shape. After that, the pieces are
+            // The whole text must first be a dotted four-number shape. After that, the pieces are
             // split and range-checked, because the pattern accepts any one to three digits, such
             // as 999.
-            if (Regex.IsMatch(ip, @"[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}"))
+            if (Regex.IsMatch(ip, @"^[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}$"))
             {
                 string[] ips = ip.Split('.');
-                // Only the first four pieces are parsed and range-checked, even when six pieces
-                // are present.
+                // The pattern lets only four pieces through, and each is parsed and range-checked.
                 if (ips.Length == 4 || ips.Length == 6)
                 {
                     int ip0, ip1, ip2, ip3;

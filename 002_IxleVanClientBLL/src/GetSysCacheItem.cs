@@ -706,9 +706,12 @@ namespace IxleVan.Client.BLL
 			}
 			set
 			{
-				// The setter always writes to the cache, even in invoke mode, where the getter
-				// reads the text store instead, so a value set here may not be read back.
+				// In invoke mode the getter reads the text store, so the value goes there as well.
 				_sysCD.SetCacheData(DN_OFFLINE,value);
+				if(GetSysAppConfigItem.IsInvokeOtherDll == "1")
+				{
+					OfflineHelper.WriteDataToTxt(value.ToString(), DN_OFFLINE);
+				}
 			}
 		}
 		

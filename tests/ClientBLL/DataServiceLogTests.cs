@@ -25,7 +25,7 @@ namespace Tests.ClientBLL
             Quiet(() =>
             {
                 CALRORA_LogHelper.WriteLog(this, "登录", "登录成功" + mark);
-                CALRORA_LogHelper.WriteLog(this, "修改", "改名'" + mark, "SYS_CZRY", "000002");
+                CALRORA_LogHelper.WriteLog(this, "修改", "改名'<&" + mark, "SYS_CZRY", "000002");
                 CALRORA_LogHelper.WriteExceptionLog(this, new InvalidOperationException("出错" + mark));
                 return 0;
             });
@@ -33,7 +33,7 @@ namespace Tests.ClientBLL
             Assert.Equal(new[] { "登录", "修改", "系统错误记录" }, Column(rows, "RZLX"));
             Assert.Equal(new[] { "000001", "000001", "000001" }, Column(rows, "RYBM"));
             Assert.Equal(GetType().FullName, rows.Rows[2]["CKMC"]);
-            Assert.Equal("改名’" + mark, rows.Rows[1]["RZNR"]);
+            Assert.Equal("改名’<&" + mark, rows.Rows[1]["RZNR"]);
             Assert.Equal(new[] { "", "SYS_CZRY", "" }, Column(rows, "SZBM"));
         }
 
@@ -45,7 +45,7 @@ namespace Tests.ClientBLL
             GetSysCacheItem.DN_CalroraLogFilePath = file;
             try
             {
-                var boxes = MessageBoxes.Closing(() => CALRORA_LogHelper.WriteLog(this, "修改", "a<b", "SYS_CZRY", "000002"));
+                var boxes = MessageBoxes.Closing(() => CALRORA_LogHelper.WriteLog(this, "修改", "改名", new string('T', 101), "000002"));
                 Assert.Equal("系统日志新增失败！请联系系统管理员！", Assert.Single(boxes));
                 Assert.Contains("WPH_LOG", File.ReadAllText(file));
             }

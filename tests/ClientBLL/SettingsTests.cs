@@ -58,6 +58,7 @@ namespace Tests.ClientBLL
         {
             Assert.Equal("http://127.0.0.1:1/IxleVanService.asmx", CALRORA_Utility.GetWebServiceURLConfigValue("IxleVanWebServiceURL"));
             Assert.Equal("http://127.0.0.1:1/IxleVanOrlService.asmx", CALRORA_Utility.GetWebServiceURLConfigValue("IxleVanOrlWebServiceURL"));
+            Assert.Equal("https://127.0.0.1:1/IxleVanService.asmx", CALRORA_Utility.GetWebServiceURLConfigValue("IxleVanSecureWebServiceURL"));
             string url = null;
             Assert.Contains("NoSuchUrl", Assert.Single(MessageBoxes.Closing(() => url = CALRORA_Utility.GetWebServiceURLConfigValue("NoSuchUrl"))));
             Assert.Equal("", url);

@@ -31,6 +31,12 @@ namespace Tests.ClientBLL
             Assert.Equal("请输入正整数！", check(CALRORA_ValidateForm.CheckTextBoxIsInt, "1a2"));
             Assert.Equal("", check(CALRORA_ValidateForm.CheckTextBoxIsEmail, "wang@example.com"));
             Assert.NotEqual("", check(CALRORA_ValidateForm.CheckTextBoxIsEmail, "wang"));
+            Assert.Equal("", check(CALRORA_ValidateForm.CheckTextBoxIsPhoneNumber, "010-12345678"));
+            Assert.NotEqual("", check(CALRORA_ValidateForm.CheckTextBoxIsPhoneNumber, "010-123456789"));
+            Assert.Equal("", check(CALRORA_ValidateForm.CheckTextBoxIsPhoneOrMPNumber, "13000000000"));
+            Assert.NotEqual("", check(CALRORA_ValidateForm.CheckTextBoxIsPhoneOrMPNumber, "130000000001234"));
+            Assert.Equal("", check(CALRORA_ValidateForm.CheckTextBoxIsPostalcode, "100080"));
+            Assert.NotEqual("", check(CALRORA_ValidateForm.CheckTextBoxIsPostalcode, "a100080"));
             Assert.NotEqual("", check(tb => CALRORA_ValidateForm.CheckInPutLength(tb, 5), "一二三"));
             Assert.NotEqual("", check(CALRORA_ValidateForm.CheckTextBoxEmpty, ""));
             UiThread.Run(() => form.Close());
