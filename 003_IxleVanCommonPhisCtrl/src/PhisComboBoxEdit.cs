@@ -120,7 +120,7 @@ namespace IxleVan.Common.PhisCtrl
             set { _ListSort = value; }
         }
 
-        [Category("自定义属性"), Description("将列表数据的代码值转换为整型排序类型"), DefaultValue(PhisComboBoxList.EListSortType.Not)]
+        [Category("自定义属性"), Description("将列表数据的代码值转换为整型排序类型"), DefaultValue(EListSortType.Not)]
         public EListSortType ZdyListSortType
         {
             get { return _ListSortType; }
@@ -147,12 +147,13 @@ namespace IxleVan.Common.PhisCtrl
         /// <summary>
         /// Rebuilds the item list from one column of a copy of dtInput, so later edits to dtInput
         /// do not reach this list; the value is reset to "" first. A FieldName missing from the
-        /// table throws from the row indexer. ZdyDataTable is not filled here.
+        /// table throws from the row indexer. ZdyDataTable returns the copy.
         /// </summary>
         public void ZdyInitList(DataTable dtInput, string FieldName)
         {
             this.EditValue = "";
             DataTable dt = dtInput.Copy();
+            _DataTable = dt;
 
             this.Properties.Items.Clear();
             // The blank DBNull entry is added only when nulls are allowed and typing is disabled,

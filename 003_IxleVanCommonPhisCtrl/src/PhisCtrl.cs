@@ -387,8 +387,7 @@ namespace IxleVan.Common.PhisCtrl
     {
         get
         {
-            // The table returned here is not filled by ZdyInitList, which builds the items from a
-            // copy of its argument instead.
+            // The copy of its argument that ZdyInitList built the items from.
             return _DataTable;
         }
     }
@@ -405,6 +404,7 @@ namespace IxleVan.Common.PhisCtrl
         this.EditValue="";
        // The rows are read from a copy, so the caller's table is never enumerated while this runs.
        DataTable dt = dtInput.Copy();
+        _DataTable = dt;
         this.Properties.Items.Clear();
         // When nulls are allowed, the first item has the value DBNull with an empty description.
         // Its value differs from the "" used by ZdyClearValue and the constructor.

@@ -39,6 +39,10 @@ namespace IxleVan.Common.PhisCtrl
 
         public static extern int ImmSimulateHotKey(IntPtr hwnd, int lngHotkey);
 
+        [DllImport("imm32.dll ")]
+
+        public static extern Boolean ImmReleaseContext(IntPtr hwnd, IntPtr himc);
+
         /// <summary>
         /// Sender must be a Control, or the cast yields null and reading Handle throws.
         /// </summary>
@@ -68,6 +72,8 @@ namespace IxleVan.Common.PhisCtrl
                 }
 
             }
+
+            ImmReleaseContext((sender as Control).Handle, imeContext);
 
         }
     }

@@ -132,7 +132,7 @@ namespace IxleVan.Common.PhisCtrl
         }
 
         [Category("自定义属性")]
-        [DefaultValue(PhisComboBoxList.EListSortType.Not)]
+        [DefaultValue(EListSortType.Not)]
         [Description("将列表数据的代码值转换为整型排序类型")]
         public EListSortType ZdyListSortType
         {
@@ -205,8 +205,7 @@ namespace IxleVan.Common.PhisCtrl
         }
 
         /// <summary>
-        /// Never assigned in the shown code, so it always returns the empty table created with the
-        /// field.
+        /// The table that the last ZdyInitList bound, with its blank row when nulls are allowed.
         /// </summary>
         [Category("自定义属性")]
         [Browsable(false)]
@@ -232,6 +231,7 @@ namespace IxleVan.Common.PhisCtrl
             base.Properties.DisplayMember = DispField;
             base.Properties.ValueMember = CodeField;
             base.Properties.HeaderClickMode = HeaderClickMode.AutoSearch;
+            base.Properties.AutoSearchColumnIndex = 0;
             // BestFit runs only when both code and name widths are 0; one nonzero width keeps the
             // given widths.
             if (_CodeColumnWidth == 0 && _DispColumnWidth == 0)
@@ -297,7 +297,7 @@ namespace IxleVan.Common.PhisCtrl
 
         /// <summary>
         /// Shrinks the dropdown to the row count when under 10, e.g. 4 rows give a 4-row popup;
-        /// with 10 or more the height set earlier is kept.
+        /// with 10 or more it shows the 10 rows set in the constructor.
         /// </summary>
         private void ApplyDataSource(DataTable table)
         {
@@ -305,6 +305,11 @@ namespace IxleVan.Common.PhisCtrl
             {
                 base.Properties.DropDownRows = table.Rows.Count;
             }
+            else
+            {
+                base.Properties.DropDownRows = 10;
+            }
+            _DataTable = table;
             base.Properties.DataSource = table;
         }
 

@@ -550,6 +550,7 @@ namespace IxleVan.Common.PhisCtrl
                     this.ShowPopup();
                 }
             }
+            base.OnPreviewKeyDown(e);
         }
         private void btOk_Click(object sender, EventArgs e)
         {
@@ -715,7 +716,7 @@ namespace IxleVan.Common.PhisCtrl
             get { return _ListSort; }
             set { _ListSort = value; }
         }
-        [DefaultValue(PhisComboBoxList.EListSortType.Not), Description("将列表数据的代码值转换为整型排序类型"),
+        [DefaultValue(EListSortType.Not), Description("将列表数据的代码值转换为整型排序类型"),
         Category("自定义属性")]
         public EListSortType ZdyListSortType
         {
@@ -807,12 +808,12 @@ namespace IxleVan.Common.PhisCtrl
             int i = 0;
             foreach (DataRow dr in _DataTable.Rows)
             {
-                // Each item's value is the code padded with three spaces and cut to exactly 4
+                // Each item's value is the code padded with four spaces and cut to exactly 4
                 // characters, then the display text; e.g. code "12" and text "Yes" give "12  Yes".
                 // Code lookups elsewhere take Substring(0, 4).Trim() of this value, so codes
                 // longer than 4 characters are cut short in the item, while _CodeList keeps them
                 // whole.
-                cklSelect.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem((dr[CodeField].ToString() + "   ").Substring(0, 4) + dr[DispField].ToString()));
+                cklSelect.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem((dr[CodeField].ToString() + "    ").Substring(0, 4) + dr[DispField].ToString()));
                 // _CodeList and _DispList are indexed the same as cklSelect.Items; _GetListValue
                 // and _SetListValue read them by item index, so the three must be filled together
                 // in row order.

@@ -145,6 +145,7 @@ namespace IxleVan.Common.PhisCtrl
                 {
                     this.ZdyClearValue();
                 }
+                base.OnKeyDown(e);
             }
         #endregion
 

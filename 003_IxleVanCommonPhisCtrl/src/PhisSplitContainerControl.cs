@@ -24,7 +24,7 @@ namespace IxleVan.Common.PhisCtrl
             this.Panel1.Appearance.Options.UseFont = true;
             ((DevExpress.XtraEditors.GroupControl)(this.Panel1)).AppearanceCaption.Font = new System.Drawing.Font("宋体", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             ((DevExpress.XtraEditors.GroupControl)(this.Panel1)).AppearanceCaption.Options.UseFont = true;
-            this.Panel1.Appearance.Font = new System.Drawing.Font("宋体", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.Panel2.Appearance.Font = new System.Drawing.Font("宋体", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.Panel2.Appearance.Options.UseFont = true;
             ((DevExpress.XtraEditors.GroupControl)(this.Panel2)).AppearanceCaption.Font = new System.Drawing.Font("宋体", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             ((DevExpress.XtraEditors.GroupControl)(this.Panel2)).AppearanceCaption.Options.UseFont = true;

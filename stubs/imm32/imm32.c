@@ -1,4 +1,4 @@
-/* Stand-in for the Windows imm32.dll: the four input-method calls PhisCtrlPubMethod makes,
+/* Stand-in for the Windows imm32.dll: the five input-method calls PhisCtrlPubMethod makes,
    answering that no input method is open, so SetImeHalf changes nothing. */
 
 /* No input context. */
@@ -25,4 +25,10 @@ int ImmGetConversionStatus(void *himc, int *conversion, int *sentence)
 int ImmSimulateHotKey(void *hwnd, int hotkey)
 {
     return 0;
+}
+
+/* There is no context to release. */
+int ImmReleaseContext(void *hwnd, void *himc)
+{
+    return 1;
 }

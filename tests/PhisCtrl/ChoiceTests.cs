@@ -49,6 +49,7 @@ namespace Tests.PhisCtrl
             {
                 combo.ZdyInitList(table, "dm", "mc");
                 Assert.Equal(4, combo.Properties.Items.Count);
+                Assert.Equal("王五", combo.ZdyDataTable.Select("dm = '03'")[0]["mc"]);
                 Assert.Equal(DBNull.Value, ((ImageComboBoxItem)combo.Properties.Items[0]).Value);
                 combo.EditValue = "02";
                 Assert.Equal("李四", combo.Text);

@@ -87,6 +87,8 @@ namespace Tests.PhisCtrl
             {
                 pop.ZdyInitList(PhisUi.Table("01,张三,zs", "02,李四,ls"), "dm", "mc");
                 pop.ZdySaveType = PhisPopShowList.ESaveType.CodeAndText;
+                int keys = 0;
+                pop.KeyDown += (s, e) => keys++;
                 Answer(1);
                 PhisUi.Press(pop, Keys.Down);
                 Assert.Equal("02", pop.ZdyCodeBox.Text);
@@ -97,6 +99,7 @@ namespace Tests.PhisCtrl
 
                 PhisUi.Press(pop, Keys.Delete);
                 Assert.Equal("", pop.ZdyCodeBox.Text + pop.Text);
+                Assert.Equal(3, keys);
                 pop.ZdyAppendType = true;
                 pop.ZdyOtherCode = "09";
                 pop.ZdyOtherCaption = "其它";
