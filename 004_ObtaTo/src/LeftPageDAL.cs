@@ -146,23 +146,23 @@ namespace ObtaTo
                 if (iscon == false)
                 {
                     strsql = "select count(1) from company_zbxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
-                    iscon = a1.Length > 0;
+                    iscon = !string.IsNullOrEmpty(a1);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(a1) + "%'";
 
-                    iscon = a2.Length > 0;
+                    iscon = !string.IsNullOrEmpty(a2);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(a2) + "%'";
 
-                    iscon = a3.Length > 0;
+                    iscon = !string.IsNullOrEmpty(a3);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(a3) + "%'";
 
-                    iscon = a4.Length > 0;
+                    iscon = !string.IsNullOrEmpty(a4);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(a4) + "%'";
 
-                    iscon = a5.Length > 0;
+                    iscon = !string.IsNullOrEmpty(a5);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(a5) + "%'";
 
@@ -287,23 +287,23 @@ namespace ObtaTo
                 if (iscon == false)
                 {
                     strsql = "select count(1) from company_njxx where isshow=1 and ishidden=0 and addtime>= date_add(now(),interval -7 day) and (0";
-                    iscon = d1.Length > 0;
+                    iscon = !string.IsNullOrEmpty(d1);
                     if (iscon)
                         strsql += " or  concat(title,content)  like  '%" + EscapeSql(d1) + "%'";
 
-                    iscon = d2.Length > 0;
+                    iscon = !string.IsNullOrEmpty(d2);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(d2) + "%'";
 
-                    iscon = d3.Length > 0;
+                    iscon = !string.IsNullOrEmpty(d3);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(d3) + "%'";
 
-                    iscon = d4.Length > 0;
+                    iscon = !string.IsNullOrEmpty(d4);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(d4) + "%'";
 
-                    iscon = d5.Length > 0;
+                    iscon = !string.IsNullOrEmpty(d5);
                     if (iscon)
                         strsql += " or concat(title,content)  like  '%" + EscapeSql(d5) + "%'";
                     strsql += ")";
