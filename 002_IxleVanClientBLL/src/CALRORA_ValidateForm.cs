@@ -728,7 +728,7 @@ namespace IxleVan.Client.BLL
             {
                 string[] ips = ip.Split('.');
                 // The pattern lets only four pieces through, and each is parsed and range-checked.
-                if (ips.Length == 4 || ips.Length == 6)
+                if (ips.Length == 4)
                 {
                     int ip0, ip1, ip2, ip3;
                     if (int.TryParse(ips[0], out ip0) && int.TryParse(ips[1], out ip1) && int.TryParse(ips[2], out ip2) && int.TryParse(ips[3], out ip3)
