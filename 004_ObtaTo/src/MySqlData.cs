@@ -24,7 +24,7 @@ namespace ObtaTo
             }
             catch 
             {
-
+                throw;
             }
             return Conn;
         }
