@@ -38,9 +38,7 @@ namespace LoginDemo
         {
             if (button.InvokeRequired)
             {
-                // The enabled delegate fits here because it has the same signature, a Button and a
-                // bool.
-                delegateButtonEnabled de = new delegateButtonEnabled(ButtonVisible);
+                delegateButtonVisible de = new delegateButtonVisible(ButtonVisible);
                 button.Invoke(de, new object[] { button, visible });
             }
             else
@@ -168,9 +166,7 @@ namespace LoginDemo
         {
             if (dg.InvokeRequired)
             {
-                // The enabled delegate is reused because its signature matches; only the target
-                // method differs.
-                delegateDataGridEnabled de = new delegateDataGridEnabled(DataGridVisible);
+                delegateDataGridVisible de = new delegateDataGridVisible(DataGridVisible);
                 dg.Invoke(de, new object[] { dg, visible });
             }
             else
@@ -239,8 +235,7 @@ namespace LoginDemo
         {
             if (form.InvokeRequired)
             {
-                // Reuses the hide delegate type, which has the same single-Form signature.
-                delegateFromHide de = new delegateFromHide(FormShow);
+                delegateFromShow de = new delegateFromShow(FormShow);
                 form.Invoke(de, new object[] { form });
             }
             else
