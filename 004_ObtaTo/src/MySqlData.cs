@@ -14,18 +14,11 @@ namespace ObtaTo
         public static MySQLConnection MyConn()
         {
             MySQLConnection Conn = new MySQLConnection();
-            try
-            {
-                string server = System.Configuration.ConfigurationSettings.AppSettings.Get("server");
-                string dataname = System.Configuration.ConfigurationSettings.AppSettings.Get("dataname");
-                string user = System.Configuration.ConfigurationSettings.AppSettings.Get("user");
-                string pwd = System.Configuration.ConfigurationSettings.AppSettings.Get("pwd");
-                Conn.ConnectionString = new MySQLConnectionString(server, dataname, user, pwd).AsString;
-            }
-            catch 
-            {
-                throw;
-            }
+            string server = System.Configuration.ConfigurationSettings.AppSettings.Get("server");
+            string dataname = System.Configuration.ConfigurationSettings.AppSettings.Get("dataname");
+            string user = System.Configuration.ConfigurationSettings.AppSettings.Get("user");
+            string pwd = System.Configuration.ConfigurationSettings.AppSettings.Get("pwd");
+            Conn.ConnectionString = new MySQLConnectionString(server, dataname, user, pwd).AsString;
             return Conn;
         }
     }
