@@ -71,7 +71,7 @@ namespace ObtaTo
                         
                     //--------------------------关键字只发包含本省或全国范围的信息
                     if (ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
-                        m_strSQL = m_strSQL + " and provinceid in(" + QuoteIdList(ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
+                        m_strSQL = m_strSQL + " and provinceid in(" + LeftPageDAL.QuoteIdList(ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
 
                     commd = new MySQLCommand(m_strSQL, tmpConn);
                     recordcount = Convert.ToInt32(commd.ExecuteScalar());
@@ -98,7 +98,7 @@ namespace ObtaTo
 
                         //--------------------------关键字只发包含本省或全国范围的信息
                         if (ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
-                            m_strSQL = m_strSQL + " and provinceid in(" + QuoteIdList(ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
+                            m_strSQL = m_strSQL + " and provinceid in(" + LeftPageDAL.QuoteIdList(ds_gjz.Tables[0].Rows[0]["provinceid"].ToString().Trim()) + ")";
 
                         if (pageindex == 1)
                             m_strSQL = m_strSQL + " order by id desc limit " + pagesize;
@@ -145,20 +145,6 @@ namespace ObtaTo
                 tmpConn.Close();
             }
             return ds;
-        }
-
-        //将逗号分隔的编号列表转为带引号的SQL值列表
-        private static string QuoteIdList(string list)
-        {
-            string[] items = list.Split(',');
-            for (int i = 0; i < items.Length; i++)
-            {
-                string item = items[i].Trim();
-                if (item.Length >= 2 && item.StartsWith("'") && item.EndsWith("'"))
-                    item = item.Substring(1, item.Length - 2);
-                items[i] = "'" + LeftPageDAL.EscapeSql(item) + "'";
-            }
-            return String.Join(",", items);
         }
 
     }

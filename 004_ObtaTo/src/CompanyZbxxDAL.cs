@@ -54,14 +54,6 @@ namespace ObtaTo
         }
 
         /// <summary>
-        /// 转义SQL字符串中的特殊字符
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            return value.Replace("\\", "\\\\").Replace("'", "''");
-        }
-
-        /// <summary>
         /// 将省份ID列表整理为逗号分隔的整数
         /// </summary>
         private static string ProvinceIdList(string value)
@@ -103,23 +95,23 @@ namespace ObtaTo
                     Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) and (0";
                     if (userDs.Tables[0].Rows[0]["keywords"].ToString().Trim().Length > 0)
                     {
-                       Sql+=" or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
+                       Sql+=" or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords3"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords3"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords3"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords4"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords4"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords4"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
                     }
                     Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                     if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
@@ -134,23 +126,23 @@ namespace ObtaTo
                         Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid!=20 and addtime>= date_add(now(),interval -7 day) and (0";
                         if (userDs.Tables[0].Rows[0]["keywords"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords2"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords3"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords3"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords3"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords4"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords4"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords4"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords5"].ToString().Trim()) + "%'";
                         }
                         Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                         if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
@@ -237,23 +229,23 @@ namespace ObtaTo
                     Sql = @"select count(1) from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) and (0";
                     if (userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords13"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords13"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords13"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords14"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords14"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords14"].ToString().Trim()) + "%'";
                     }
                     if (userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim().Length > 0)
                     {
-                        Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
+                        Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
                     }
                     Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                     if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)
@@ -268,23 +260,23 @@ namespace ObtaTo
                         Sql = @"select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(addtime) as char) as addtime,isshow,ishidden,typeid,case when typeid=5 then '[工程类]'  when typeid=6 then '[产品类]' when typeid=7 then '[服务类]'  when typeid=20 then '[中标类]' else '[其它]' end TypeName from company_zbxx where isshow=1 and ishidden=0 and typeid=20 and addtime>= date_add(now(),interval -7 day) and (0";
                         if (userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords11"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords12"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords13"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords13"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords13"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords14"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords14"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords14"].ToString().Trim()) + "%'";
                         }
                         if (userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim().Length > 0)
                         {
-                            Sql += " or concat(title,content)  like  '%" + EscapeSqlText(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
+                            Sql += " or concat(title,content)  like  '%" + LeftPageDAL.EscapeSql(userDs.Tables[0].Rows[0]["keywords15"].ToString().Trim()) + "%'";
                         }
                         Sql += Sql.EndsWith("(0") ? " or 1)" : ")";
                         if (userDs.Tables[0].Rows[0]["provinceid"].ToString().Trim().Length > 0)

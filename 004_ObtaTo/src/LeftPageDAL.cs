@@ -449,7 +449,7 @@ namespace ObtaTo
         }
 
         //将逗号分隔的编号列表转为带引号的SQL值列表
-        private static string QuoteIdList(string list)
+        internal static string QuoteIdList(string list)
         {
             string[] items = list.Split(',');
             for (int i = 0; i < items.Length; i++)
