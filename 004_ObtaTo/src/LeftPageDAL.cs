@@ -337,7 +337,7 @@ namespace ObtaTo
             {
                 conn.Close();
             }
-            return resultstr.ToString();
+            return resultstr;
         
         }
 
