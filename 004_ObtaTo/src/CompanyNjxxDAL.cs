@@ -19,9 +19,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select id,case when char_length(title)>20 then substring(title,1,20) else title end title,cast(date(addtime) as char) addtime,isshow,ishidden,endday from company_njxx where isshow=1 and ishidden=0 order by id desc limit 4";
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch (Exception)
             {
@@ -132,9 +132,9 @@ namespace ObtaTo
                                                 " order by id desc limit " + (pageindex - 1) * pagesize + "," + pagesize;
                 }
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch
             {

@@ -19,9 +19,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select id,ty,case when char_length(title)>18 then substring(title,1,18) else title end title,content,isshow,ishidden from web_infomation where ty=11 and isshow=1 and ishidden=0 order by id DESC limit 6";
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch
             {
@@ -47,9 +47,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select id,ty,case when char_length(title)>20 then substring(title,1,20) else title end title,content,cast(date(sendtime) as char) sendtime,isshow,ishidden from web_infomation where ty=10 and isshow=1 and ishidden=0 order by id desc limit 4";
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch (Exception)
             {
@@ -82,9 +82,9 @@ namespace ObtaTo
                     m_strSQL = "select id,case when char_length(title)>35 then substring(title,1,35) else title end title,cast(date(sendtime) as char) as sendtime,isshow,ishidden,ty from web_infomation where isshow=1 and ishidden=0 and ty=10" +
                                     " order by id desc limit " + (pageindex - 1) * pagesize + "," + pagesize;
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, conn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch
             {
@@ -110,9 +110,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select id,filename,linkurl,FROM_UNIXTIME(startdate,'%Y-%m-%d') as startdate ,FROM_UNIXTIME(enddate,'%Y-%m-%d') as enddate,isshow from web_ads where isshow=1 and ty=17 order by id limit 4";
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch
             {

@@ -20,9 +20,9 @@ namespace ObtaTo
                 m_strSQL = "select 0 type,id,case when char_length(title)>50 then substring(title,1,50) else title end title,cast(date(addtime) as char) addtime,isshow,case when isshow=1 then '已审核' else '未审核' end isshowname ,ishidden,cast(content as char) content from company_zbxx where ishidden=0 and uid='" + LeftPageDAL.EscapeSql(uid) + "'";
                
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch (Exception)
             {
@@ -48,9 +48,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select 0 type,id,case when char_length(title)>50 then substring(title,1,50) else title end title,cast(date(addtime) as char) addtime,isshow,case when isshow=1 then '已审核' else '未审核' end isshowname ,ishidden,cast(content as char) content from company_qgxx where ishidden=0 and uid='" + LeftPageDAL.EscapeSql(uid) + "'";  
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch (Exception)
             {
@@ -75,9 +75,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select 0 type,id,case when char_length(title)>50 then substring(title,1,50) else title end title,cast(date(addtime) as char) addtime,isshow,case when isshow=1 then '已审核' else '未审核' end isshowname ,ishidden,cast(content as char) content from company_jyxx where ishidden=0 and uid='" + LeftPageDAL.EscapeSql(uid) + "'";
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch (Exception)
             {
@@ -102,9 +102,9 @@ namespace ObtaTo
                 String m_strSQL = String.Empty;
                 m_strSQL = "select 0 type,id,case when char_length(title)>50 then substring(title,1,50) else title end title,cast(date(addtime) as char) addtime,isshow,case when isshow=1 then '已审核' else '未审核' end isshowname ,ishidden,endday,cast(content as char) content from company_njxx where ishidden=0 and uid='" + LeftPageDAL.EscapeSql(uid) + "'";
                 MySQLDataAdapter msda = new MySQLDataAdapter(m_strSQL, tmpConn);
-                DataTable user = new DataTable();
-                msda.Fill(user);
-                ds.Tables.Add(user);
+                DataTable table = new DataTable();
+                msda.Fill(table);
+                ds.Tables.Add(table);
             }
             catch (Exception)
             {
