@@ -462,8 +462,6 @@ namespace IxleVan.Common.PhisCtrl
                     {
                         for (int j = 0; j < cklSelect.Items.Count; j++)
                         {
-                            string s1 = _CodeList[j];
-                            String s2 = sListValue[i].ToString();
                             if (sListValue[i] == _CodeList[j])
                             {
                                 cklSelect.Items[j].CheckState = CheckState.Checked;
