@@ -475,7 +475,7 @@ namespace IxleVan.Common.PhisCtrl
                                         // Pulls the other text out of "Display(text)": it skips
                                         // the display text and "(", and drops the closing ")".
                                         // E.g. "Other(abc)" with display "Other" gives "abc".
-                                        txtQt.Text = sListText[i].ToString().Substring(iLen + 1, sListText[i].Length - iLen - 2).Trim();
+                                        txtQt.Text = sListText[i].Substring(iLen + 1, sListText[i].Length - iLen - 2).Trim();
                                     }
                                     else
                                     {
@@ -587,7 +587,7 @@ namespace IxleVan.Common.PhisCtrl
         {
             if (e.KeyCode == Keys.Enter)
             {
-                string sInput = txtSelect.Text.Trim().ToString();
+                string sInput = txtSelect.Text.Trim();
                 if (sInput == "")
                 {
                     // Empty input moves focus to OK, so pressing Enter twice confirms the choice.
@@ -816,7 +816,7 @@ namespace IxleVan.Common.PhisCtrl
                 // and _SetListValue read them by item index, so the three must be filled together
                 // in row order.
                 _CodeList[i] = dr[CodeField].ToString();
-                _DispList[i] = dr[DispField].ToString(); ;
+                _DispList[i] = dr[DispField].ToString();
                 i++;
             }
             cklSelect.ColumnWidth = 0;
