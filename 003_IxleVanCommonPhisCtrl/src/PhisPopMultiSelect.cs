@@ -291,8 +291,8 @@ namespace IxleVan.Common.PhisCtrl
             String sCode = "";
             String sText = "";
             int iCount = 0;
-            int iNumber = 0;
-            bool bOthers = false;
+            int iExcludeIndex = 0;
+            bool bExcludeChecked = false;
             // Typed "other" text auto-checks the other item, so text without the box ticked is
             // still saved. Brackets and semicolons are stripped first because they delimit the
             // stored text, e.g. "Other(abc);".
@@ -340,15 +340,15 @@ namespace IxleVan.Common.PhisCtrl
                     iCount++;
                     if (_ExcludeCode == _CodeList[i])
                     {
-                        iNumber = i;
-                        bOthers = true;
+                        iExcludeIndex = i;
+                        bExcludeChecked = true;
                     }
                 }
             }
             // If the exclusive item is the only one checked, it stays, and the other text is
             // cleared unless the exclusive item is itself the other item. If anything else is also
             // checked, the exclusive item is unchecked instead.
-            if (bOthers)
+            if (bExcludeChecked)
             {
                 if (iCount == 1)
                 {
@@ -359,7 +359,7 @@ namespace IxleVan.Common.PhisCtrl
                 }
                 else
                 {
-                    cklSelect.Items[iNumber].CheckState = CheckState.Unchecked;
+                    cklSelect.Items[iExcludeIndex].CheckState = CheckState.Unchecked;
                     if (_ExcludeCode == _OtherCode)
                     {
                         txtQt.Text = "";
