@@ -401,7 +401,7 @@ namespace IxleVan.Common.PhisCtrl
             }
             // In Standard edit style the new text is appended to what the user typed, and txtCode
             // is not updated.
-            if (((RepositoryItemButtonEdit)(this.Properties)).TextEditStyle == TextEditStyles.Standard)
+            if (this.Properties.TextEditStyle == TextEditStyles.Standard)
             {
                 if (sText != "")
                 {
@@ -422,7 +422,7 @@ namespace IxleVan.Common.PhisCtrl
         private void _SetListValue()
         {
             int i = 0;
-            if (((RepositoryItemButtonEdit)this.Properties).TextEditStyle == TextEditStyles.Standard)
+            if (this.Properties.TextEditStyle == TextEditStyles.Standard)
             {//不允许修改
                 for (i = 0; i < cklSelect.Items.Count; i++)
                 {
@@ -498,7 +498,7 @@ namespace IxleVan.Common.PhisCtrl
             }
             // The other label and box are shown only when the text editor is hidden and an other
             // code is set; while ReadOnly, visibility is left unchanged.
-            if ((((RepositoryItemButtonEdit)this.Properties).TextEditStyle == TextEditStyles.HideTextEditor) && (_OtherCode != null && _OtherCode != ""))
+            if ((this.Properties.TextEditStyle == TextEditStyles.HideTextEditor) && (_OtherCode != null && _OtherCode != ""))
             {
                 labQt.Visible = true;
                 txtQt.Visible = true;
@@ -575,7 +575,7 @@ namespace IxleVan.Common.PhisCtrl
             {
                 _GetListValue();
             }
-            else if (((RepositoryItemButtonEdit)this.Properties).TextEditStyle != TextEditStyles.Standard)
+            else if (this.Properties.TextEditStyle != TextEditStyles.Standard)
             {
                 _SetListValue();
             }
