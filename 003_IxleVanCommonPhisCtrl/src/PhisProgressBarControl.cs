@@ -10,8 +10,8 @@ namespace IxleVan.Common.PhisCtrl
 
         #region public
         public PhisProgressBarControl() {
-            (this.Properties as DevExpress.XtraEditors.Repository.RepositoryItemProgressBar).Appearance.Font = new System.Drawing.Font("宋体", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            (this.Properties as DevExpress.XtraEditors.Repository.RepositoryItemProgressBar).Appearance.Options.UseFont = true;
+            this.Properties.Appearance.Font = new System.Drawing.Font("宋体", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.Properties.Appearance.Options.UseFont = true;
         }
         #endregion
 
