@@ -99,23 +99,23 @@ namespace IxleVan.Common.PhisCtrl
             {
                 bool bReturnValue = false;
                 // The dialog is disposed in finally, so it is released even if showing it throws.
-                frmShowList obj = new frmShowList();
+                frmShowList frmList = new frmShowList();
                 try
                 {
-                    obj.DataTable = _DataTable;
-                    obj.OtherCaption = _OtherCaption;
-                    obj.OtherCode = _OtherCode;
+                    frmList.DataTable = _DataTable;
+                    frmList.OtherCaption = _OtherCaption;
+                    frmList.OtherCode = _OtherCode;
 
                     // The result is read after the modal dialog closes and before it is disposed.
-                    obj.ShowDialog();
+                    frmList.ShowDialog();
 
-                    sCode = obj.ReturnCode;
-                    sDisp = obj.ReturnDisp;
-                    bReturnValue = obj.ReturnOk;
+                    sCode = frmList.ReturnCode;
+                    sDisp = frmList.ReturnDisp;
+                    bReturnValue = frmList.ReturnOk;
                 }
                 finally
                 {
-                    obj.Dispose();
+                    frmList.Dispose();
                 }
                 return bReturnValue;
             }
