@@ -156,25 +156,25 @@ namespace IxleVan.Common.PhisCtrl
                 // base ButtonEdit handling.
                 if (this._UseShowList && this._InitOk)
                 {
-                    bool iSelect = false;
+                    bool bSelected = false;
                     // Start from the current values, so a cancelled list leaves code and text
                     // unchanged, and append mode builds on what is already there.
                     string oSaveCode = txtCode.Text;
                     string oSaveDisp = this.Text;
                     
-                    string iCode="";
-                    string iDisp="";
+                    string sCode="";
+                    string sDisp="";
 
-                    if (ShowList(ref iCode, ref iDisp))
+                    if (ShowList(ref sCode, ref sDisp))
                     {
-                        iSelect = true;
+                        bSelected = true;
                         if (!_AppendType)
                         {
                             // In OnlyText mode a single pick replaces only the text. The code box
                             // keeps its earlier value.
                             if (_SaveType != ESaveType.OnlyText)
-                                oSaveCode = iCode;
-                            oSaveDisp = iDisp;
+                                oSaveCode = sCode;
+                            oSaveDisp = sDisp;
                         }
                         else
                         {                            
@@ -187,13 +187,13 @@ namespace IxleVan.Common.PhisCtrl
                                     // With stored "01/05/", a pick of "05" tests "/01/05/" for
                                     // "/05/", finds it and adds nothing; a pick of "0" tests for
                                     // "/0/" and is appended.
-                                    if (("/"+oSaveCode).IndexOf("/"+iCode+"/") == -1)
+                                    if (("/"+oSaveCode).IndexOf("/"+sCode+"/") == -1)
                                     {
-                                        oSaveCode = oSaveCode + iCode + "/";
+                                        oSaveCode = oSaveCode + sCode + "/";
                                         // The text grows only when the code was not yet in the
                                         // list, so codes and texts stay in step, one ";"-ended
                                         // text per "/"-ended code.
-                                        oSaveDisp = oSaveDisp + iDisp + ";";
+                                        oSaveDisp = oSaveDisp + sDisp + ";";
                                     }
                                 }
                                 else 
@@ -201,22 +201,22 @@ namespace IxleVan.Common.PhisCtrl
                                     // An empty or null code string cannot hold a duplicate, so the
                                     // first pick is appended without the check. On null,
                                     // concatenation treats it as empty and gives "code/".
-                                    oSaveCode = oSaveCode + iCode + "/";
-                                    oSaveDisp = oSaveDisp + iDisp+ ";";
+                                    oSaveCode = oSaveCode + sCode + "/";
+                                    oSaveDisp = oSaveDisp + sDisp+ ";";
                                 }
                             }
                             else  
                             {
                                 // In OnlyText mode no codes are kept, so nothing stops the same
                                 // text from being appended twice.
-                                oSaveDisp = oSaveDisp + iDisp + ";";
+                                oSaveDisp = oSaveDisp + sDisp + ";";
                             }                            
                         }
                     }
 
                     // Code and text are written back only when the list returned ReturnOk, so
                     // closing the list without a choice changes nothing.
-                    if (iSelect)
+                    if (bSelected)
                     {
                         this._DataCode = oSaveCode;
                         this.txtCode.Text = oSaveCode;
