@@ -16,21 +16,18 @@ namespace IxleVan.Client.BLL
         /// <returns></returns>
         public DataSet GetGlobalData(string _JGBM, string _RYBM)
         {
-            DataSet rDataSet = null;
-            string s = string.Empty;
+            string xmlData = string.Empty;
             // Codes are inserted into the XML unescaped, so they must not contain XML special
             // characters.
-            s = s + "<IxleVan>";
-            s = s + "  <XmlDataTable>";
-            s = s + "    <JGBM>" + _JGBM + "</JGBM>";
-            s = s + "    <RYBM>" + _RYBM + "</RYBM>";
-            s = s + "  </XmlDataTable>";
-            s = s + "</IxleVan>";
+            xmlData = xmlData + "<IxleVan>";
+            xmlData = xmlData + "  <XmlDataTable>";
+            xmlData = xmlData + "    <JGBM>" + _JGBM + "</JGBM>";
+            xmlData = xmlData + "    <RYBM>" + _RYBM + "</RYBM>";
+            xmlData = xmlData + "  </XmlDataTable>";
+            xmlData = xmlData + "</IxleVan>";
             // The meaning of the "1" argument is set by the data service; the result is returned
             // as is and may be null.
-            DataSet ds = new Sys_Common().Sys_Common_GetGlobalConfigDataByXml(s, "1");
-            rDataSet = ds;
-            return rDataSet;
+            return new Sys_Common().Sys_Common_GetGlobalConfigDataByXml(xmlData, "1");
         }
     }
 }
