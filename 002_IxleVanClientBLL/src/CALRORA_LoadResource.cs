@@ -21,8 +21,7 @@ namespace IxleVan.Client.BLL
             // returns a null stream, making the Bitmap constructor throw.
             Assembly myAssembly = Assembly.LoadFrom("IxleVan.Common.ImageResource.dll");
             Stream myStream = myAssembly.GetManifestResourceStream("IxleVan.Common.ImageResource.Images." + ImageName);
-            Bitmap imgRet = new Bitmap(myStream);
-            return imgRet;
+            return new Bitmap(myStream);
         }
 
         /// <summary>
@@ -60,8 +59,7 @@ namespace IxleVan.Client.BLL
             Assembly myAssembly = Assembly.LoadFrom("IxleVan.Common.ImageResource.dll");
             // Icons live under the Icon namespace, while bitmaps live under Images.
             Stream myStream = myAssembly.GetManifestResourceStream("IxleVan.Common.ImageResource.Icon." + IconName);
-            Icon icoRet = new Icon(myStream);
-            return icoRet;
+            return new Icon(myStream);
         }
 
         /// <summary>
