@@ -469,9 +469,9 @@ namespace IxleVan.Client.BLL
             int uncheckint = 0;
             if (tbstr.Length == 1)
             {
-                int chti;
-                chti = charstr.IndexOf(tbstr);
-                if (chti != -1)
+                int digitIndex;
+                digitIndex = charstr.IndexOf(tbstr);
+                if (digitIndex != -1)
                 {
                     uncheckint = 0;
                 }
@@ -488,17 +488,17 @@ namespace IxleVan.Client.BLL
                 {
                     for (int n = 0; n <= (tbstr.Length - 1); n++)
                     {
-                        cht = tbstr.Substring(n, 1).ToString();
-                        int num;
-                        num = charstr.IndexOf(cht);
+                        cht = tbstr.Substring(n, 1);
+                        int digitIndex;
+                        digitIndex = charstr.IndexOf(cht);
                         if (n == 0)
                         {
-                            if (num != -1)
+                            if (digitIndex != -1)
                             {
                                 // Index 9 in charstr is '0', so a leading zero in a
                                 // multi-character string is rejected. For example, "07" returns
                                 // false and "70" returns true.
-                                if (num == 9)
+                                if (digitIndex == 9)
                                 {
                                     uncheckint = n + 1;
                                     break;
@@ -521,7 +521,7 @@ namespace IxleVan.Client.BLL
                                 break;
                             }
                         }
-                        if (num != -1)
+                        if (digitIndex != -1)
                         {
                             uncheckint = 0;
                         }
