@@ -451,9 +451,8 @@ namespace IxleVan.Client.BLL
         public static int StringLength(string oString)
         {
             // The result is a byte count in the system default code page, not a character count.
-            byte[] _byte = System.Text.Encoding.Default.GetBytes(oString);
-            int lenth = _byte.Length;
-            return lenth;
+            byte[] bytes = System.Text.Encoding.Default.GetBytes(oString);
+            return bytes.Length;
         }
         /// <summary>
         /// 判断是否是正负整数
