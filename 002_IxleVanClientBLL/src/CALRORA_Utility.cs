@@ -741,16 +741,16 @@ namespace IxleVan.Client.BLL
         {
             // The result reads like "耗时：1.235秒". The value is rounded to 3 decimal places of
             // seconds.
-            string LWL = "耗时：";
+            string elapsedText = "耗时：";
             try
             {
                 TimeSpan ts = System.DateTime.Now - sTime;
-                LWL = LWL + Math.Round(ts.TotalSeconds, 3).ToString();
+                elapsedText = elapsedText + Math.Round(ts.TotalSeconds, 3).ToString();
             }
             catch
             { }
-            LWL = LWL + "秒";
-            return LWL;
+            elapsedText = elapsedText + "秒";
+            return elapsedText;
         }
         #endregion
 
