@@ -177,7 +177,7 @@ namespace IxleVan.Client.BLL
             // Any non-empty AutoWidth turns auto-sizing on, not only "1".
             if (!string.IsNullOrEmpty(AutoWidth))
             {
-                int a = 0;
+                int width = 0;
                 DataView dv;
                 dv = new DataView(dt);
                 if (dv.Count != 0)
@@ -186,16 +186,16 @@ namespace IxleVan.Client.BLL
                     {
                         // The width is measured in bytes of the system default code page, so a
                         // two-byte CJK character counts as 2.
-                        int s = StringLength(dv[i][FieldText].ToString());
-                        if (s > a) a = s;
+                        int length = StringLength(dv[i][FieldText].ToString());
+                        if (length > width) width = length;
                     }
                     // The longest text is taken at 6 px per byte plus 6. For example, 4 CJK
                     // characters at 2 bytes each give 8 * 6 + 6 = 54 px. The popup is only ever
                     // widened, never narrowed.
-                    a = a * 6 + 6;
-                    if (ObjName.Properties.PopupWidth < a)
+                    width = width * 6 + 6;
+                    if (ObjName.Properties.PopupWidth < width)
                     {
-                        ObjName.Properties.PopupWidth = a;
+                        ObjName.Properties.PopupWidth = width;
                     }
                     // The row count includes the placeholder row, and at most 5 rows are shown at
                     // once.
@@ -241,19 +241,19 @@ namespace IxleVan.Client.BLL
             ObjName.ValueMember = FieldValue;
             if (!string.IsNullOrEmpty(AutoWidth))
             {
-                int a = 0;
+                int width = 0;
                 DataView dv;
                 dv = new DataView(dt);
                 if (dv.Count != 0)
                 {
                     for (int i = 0; i < dv.Count; i++)
                     {
-                        int s = StringLength(dv[i][FieldText].ToString());
-                        if (s > a) a = s;
+                        int length = StringLength(dv[i][FieldText].ToString());
+                        if (length > width) width = length;
                     }
-                    a = a * 6 + 6;
+                    width = width * 6 + 6;
                     // This only widens the drop-down and never shrinks a wider setting.
-                    if (ObjName.DropDownWidth < a) ObjName.DropDownWidth = a;
+                    if (ObjName.DropDownWidth < width) ObjName.DropDownWidth = width;
                 }
             }
             if (!string.IsNullOrEmpty(SelectValue))
