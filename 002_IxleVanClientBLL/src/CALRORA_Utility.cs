@@ -551,8 +551,8 @@ namespace IxleVan.Client.BLL
         {
             // This accepts only non-negative numbers with at most two decimals. For example,
             // "12.5" passes, while "12.345", "-1" and ".5" fail.
-            Regex regex1 = new Regex(@"^[0-9]+(\.[0-9]{1,2})?$");
-            return regex1.IsMatch(oText);
+            Regex regex = new Regex(@"^[0-9]+(\.[0-9]{1,2})?$");
+            return regex.IsMatch(oText);
         }
         /// <summary>
         /// 返回字符串左边的字符
