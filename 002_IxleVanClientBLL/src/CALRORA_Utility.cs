@@ -763,23 +763,23 @@ namespace IxleVan.Client.BLL
             {
                 return false;
             }
-            System.Diagnostics.Process P = new System.Diagnostics.Process();
-            P.StartInfo.FileName = "cmd.exe";       //设定程序名
-            P.StartInfo.UseShellExecute = false;    //关闭Shell的使用
-            P.StartInfo.RedirectStandardError = true; //重定向标准错误
-            P.StartInfo.RedirectStandardInput = true;//重定向标准输入
-            P.StartInfo.RedirectStandardOutput = true;//重定向标准输出
-            P.StartInfo.CreateNoWindow = true;      //设置不显示窗口
-            P.Start();   //启动程序
+            System.Diagnostics.Process process = new System.Diagnostics.Process();
+            process.StartInfo.FileName = "cmd.exe";       //设定程序名
+            process.StartInfo.UseShellExecute = false;    //关闭Shell的使用
+            process.StartInfo.RedirectStandardError = true; //重定向标准错误
+            process.StartInfo.RedirectStandardInput = true;//重定向标准输入
+            process.StartInfo.RedirectStandardOutput = true;//重定向标准输出
+            process.StartInfo.CreateNoWindow = true;      //设置不显示窗口
+            process.Start();   //启动程序
             //向cmd窗口写入命令
-            P.StandardInput.WriteLine("ping -n 1 " + StrIp);
+            process.StandardInput.WriteLine("ping -n 1 " + StrIp);
             // The exit lets cmd end, so ReadToEnd below returns instead of blocking.
-            P.StandardInput.WriteLine("exit");
+            process.StandardInput.WriteLine("exit");
 
             //获取cmd窗口的输出信息
-            string output = P.StandardOutput.ReadToEnd();
+            string output = process.StandardOutput.ReadToEnd();
 
-            P.Close();
+            process.Close();
             // Success depends on the ping output containing the literal text "(0% loss)". Any
             // other wording counts as unreachable.
             if (output.IndexOf("(0% loss)") != -1)
