@@ -874,7 +874,7 @@ namespace IxleVan.Client.BLL
             // The menu details come from the cached CALRORA_SYS_GNCD table, not from dtMenu.
             // dtMenu only supplies which MCODEs appear and in what order. If the cache item is
             // missing or is not a DataSet, this line throws outside the try block.
-            DataTable dt2 = ((DataSet)GetSysCacheItem.DataCache.GetCacheData("tab.IxleVan.CALRORA_SYS_GNCD")).Tables["CALRORA_SYS_GNCD"];
+            DataTable dtCachedMenu = ((DataSet)GetSysCacheItem.DataCache.GetCacheData("tab.IxleVan.CALRORA_SYS_GNCD")).Tables["CALRORA_SYS_GNCD"];
 
             DataRow[] rows_new = null;
             DataRow nw = null;
@@ -889,7 +889,7 @@ namespace IxleVan.Client.BLL
                 // row per match.
                 foreach (DataRow dr in rows)
                 {
-                    rows_new = dt2.Select("MCODE='" + dr["MCODE"] + "'");
+                    rows_new = dtCachedMenu.Select("MCODE='" + dr["MCODE"] + "'");
                     if (rows_new != null && rows_new.Length > 0)
                     {
                         foreach (DataRow dr2 in rows_new)
@@ -1035,7 +1035,7 @@ namespace IxleVan.Client.BLL
 
             // Same cache lookup as in getRoleManageOfMenuData. It runs outside the try block, so a
             // missing cache entry propagates to the caller.
-            DataTable dt2 = ((DataSet)GetSysCacheItem.DataCache.GetCacheData("tab.IxleVan.CALRORA_SYS_GNCD")).Tables["CALRORA_SYS_GNCD"];
+            DataTable dtCachedMenu = ((DataSet)GetSysCacheItem.DataCache.GetCacheData("tab.IxleVan.CALRORA_SYS_GNCD")).Tables["CALRORA_SYS_GNCD"];
 
             DataRow[] rows_new = null;
             DataRow nw = null;
@@ -1047,7 +1047,7 @@ namespace IxleVan.Client.BLL
                 #region "按菜单级次遍历"
                 foreach (DataRow dr in rows)
                 {
-                    rows_new = dt2.Select("MCODE='" + dr["MCODE"] + "'");
+                    rows_new = dtCachedMenu.Select("MCODE='" + dr["MCODE"] + "'");
                     if (rows_new != null && rows_new.Length > 0)
                     {
                         foreach (DataRow dr2 in rows_new)
