@@ -351,7 +351,7 @@ namespace IxleVan.Client.BLL
             // same columns.
             DataTable dt_Result = dt_Old.Copy();
             dt_Result.Rows.Clear();
-            int i = dt_Result.Columns.Count;
+            int columnCount = dt_Result.Columns.Count;
             //创建视图
             DataView dvFiltered = new DataView(dt_Filter);
 
@@ -368,7 +368,7 @@ namespace IxleVan.Client.BLL
                     foreach (DataRow dr in DataRowArray_Old)
                     {
                         nw = dt_Result.NewRow();
-                        for (int k = 0; k < i; k++)
+                        for (int k = 0; k < columnCount; k++)
                         {
                             // Copies by column position, and each value passes through ToString. A
                             // DBNull source value therefore arrives as an empty string, and a
@@ -638,7 +638,7 @@ namespace IxleVan.Client.BLL
             DataTable dtValue = new Sys_User().Sys_User_GetAllUserData().Tables[0];
             DataTable dt_Result = dtValue.Copy();
             dt_Result.Rows.Clear();
-            int i = dt_Result.Columns.Count;
+            int columnCount = dt_Result.Columns.Count;
             //创建视图
             DataView dvFiltered = new DataView(CALRORA_Date_Handle.Range_JGBM(_JGBM));
 
@@ -653,7 +653,7 @@ namespace IxleVan.Client.BLL
                     foreach (DataRow dr in DataRowArray_Old)
                     {
                         nw = dt_Result.NewRow();
-                        for (int k = 0; k < i; k++)
+                        for (int k = 0; k < columnCount; k++)
                         {
                             nw[k] = dr[k].ToString();//遍历每一个列
                         }
