@@ -33,8 +33,8 @@ namespace IxleVan.Client.BLL
                 // Length is measured by CALRORA_Utility.StringLength, not by Text.Length, so len
                 // is in that helper's units. The emptiness test above still uses the raw character
                 // count.
-                int _i = CALRORA_Utility.StringLength(ob.Text);
-                if (_i > len)
+                int length = CALRORA_Utility.StringLength(ob.Text);
+                if (length > len)
                 {
                     // Pending window messages are processed first, so the field can take focus
                     // before the modal error box opens. The field is focused before ShowError, so
@@ -60,8 +60,8 @@ namespace IxleVan.Client.BLL
         {
             if (ob.Text.Length != 0)
             {
-                int _i = CALRORA_Utility.StringLength(ob.Text);
-                if (_i > len)
+                int length = CALRORA_Utility.StringLength(ob.Text);
+                if (length > len)
                 {
                     Application.DoEvents();
                     ob.Focus();
@@ -84,8 +84,8 @@ namespace IxleVan.Client.BLL
         {
             if (ob.Text.Length != 0)
             {
-                int _i = CALRORA_Utility.StringLength(ob.Text);
-                if (_i > len)
+                int length = CALRORA_Utility.StringLength(ob.Text);
+                if (length > len)
                 {
                     Application.DoEvents();
                     ob.Focus();
@@ -108,8 +108,8 @@ namespace IxleVan.Client.BLL
         {
             if (ob.Text.Length != 0)
             {
-                int _i = CALRORA_Utility.StringLength(ob.Text);
-                if (_i > len)
+                int length = CALRORA_Utility.StringLength(ob.Text);
+                if (length > len)
                 {
                     Application.DoEvents();
                     ob.Focus();
@@ -135,8 +135,8 @@ namespace IxleVan.Client.BLL
             // used for focus. A null _str throws here.
             if (_str.Length != 0)
             {
-                int _i = CALRORA_Utility.StringLength(_str);
-                if (_i > len)
+                int length = CALRORA_Utility.StringLength(_str);
+                if (length > len)
                 {
                     Application.DoEvents();
                     ob.Focus();
@@ -161,8 +161,8 @@ namespace IxleVan.Client.BLL
         {
             if (_str.Length != 0)
             {
-                int _i = CALRORA_Utility.StringLength(_str);
-                if (_i > len)
+                int length = CALRORA_Utility.StringLength(_str);
+                if (length > len)
                 {
                     Application.DoEvents();
                     ob.Focus();
@@ -193,8 +193,8 @@ namespace IxleVan.Client.BLL
                 {
                     // The trimmed value is measured, so surrounding spaces do not count toward the
                     // limit.
-                    int _i = CALRORA_Utility.StringLength(ob.SelectedValue.ToString().Trim());
-                    if (_i > len)
+                    int length = CALRORA_Utility.StringLength(ob.SelectedValue.ToString().Trim());
+                    if (length > len)
                     {
                         Application.DoEvents();
                         ob.Focus();
@@ -230,8 +230,8 @@ namespace IxleVan.Client.BLL
                 // counts as a pass.
                 if (!string.IsNullOrEmpty(ob.EditValue.ToString().Trim()))
                 {
-                    int _i = CALRORA_Utility.StringLength(ob.EditValue.ToString().Trim());
-                    if (_i > len)
+                    int length = CALRORA_Utility.StringLength(ob.EditValue.ToString().Trim());
+                    if (length > len)
                     {
                         Application.DoEvents();
                         ob.Focus();
