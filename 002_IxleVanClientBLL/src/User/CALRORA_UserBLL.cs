@@ -184,7 +184,7 @@ namespace IxleVan.Client.BLL.User
 
         public static bool GetIxleVanLoginValidateUser(TextEdit te_LoginName, TextEdit te_LoginPassword, CheckEdit chkE_RigestLoginNameAndCompanyID, TextEdit te_CompanyID, TextEdit te_CompanyName)
         {
-            string SysFormatUser = ConfigurationHelper.GetAppConfig("IsUseOffline");
+            string IsUseOffline = ConfigurationHelper.GetAppConfig("IsUseOffline");
             string SysFormatName = string.Empty;
             string SysFormatPwd = string.Empty;
 
@@ -303,7 +303,7 @@ namespace IxleVan.Client.BLL.User
 
 
                 //缓存当前单位的登陆人员信息
-                if (SysFormatUser == "1" && !Convert.ToBoolean(GetSysCacheItem.DataCache.GetCacheData("var.IxleVan.Offline")) && te_LoginName.Text.Trim().ToLower() != SysFormatName.ToLower())
+                if (IsUseOffline == "1" && !Convert.ToBoolean(GetSysCacheItem.DataCache.GetCacheData("var.IxleVan.Offline")) && te_LoginName.Text.Trim().ToLower() != SysFormatName.ToLower())
                 {
                     DataTable dta_SysCzry = new DataTable();
 
@@ -334,7 +334,7 @@ namespace IxleVan.Client.BLL.User
 
         public static bool GetIxleVanLoginValidateUser(TextBox tb_LoginName, TextBox tb_LoginPassword, CheckBox chk_RigestLoginNameAndCompanyID, TextBox tb_CompanyID, TextBox tb_CompanyName)
         {
-            string SysFormatUser = ConfigurationHelper.GetAppConfig("IsUseOffline");
+            string IsUseOffline = ConfigurationHelper.GetAppConfig("IsUseOffline");
             string SysFormatName = string.Empty;
             string SysFormatPwd = string.Empty;
 
@@ -454,7 +454,7 @@ namespace IxleVan.Client.BLL.User
 
 
                 //缓存当前单位的登陆人员信息               
-                if (SysFormatUser == "1" && !Convert.ToBoolean(GetSysCacheItem.DataCache.GetCacheData("var.IxleVan.Offline")) && tb_LoginName.Text.Trim().ToLower() != SysFormatName.ToLower())
+                if (IsUseOffline == "1" && !Convert.ToBoolean(GetSysCacheItem.DataCache.GetCacheData("var.IxleVan.Offline")) && tb_LoginName.Text.Trim().ToLower() != SysFormatName.ToLower())
                 {
                     DataTable dta_SysCzry = new DataTable();
 
@@ -487,7 +487,7 @@ namespace IxleVan.Client.BLL.User
         {
             string SysFormatName = string.Empty;
             string SysFormatPwd = string.Empty;
-            string SysFormatUser = ConfigurationHelper.GetAppConfig("IsUseOffline");
+            string IsUseOffline = ConfigurationHelper.GetAppConfig("IsUseOffline");
 
             DataSet dsUserInfo = new DataSet();
 
@@ -603,7 +603,7 @@ namespace IxleVan.Client.BLL.User
                 IxleVan.Common.EnterpriseLibrary.Offline.OfflineHelper.WriteDataToTxt(dsUserInfo.Tables[0].Rows[0]["DLSJ"].ToString(), "DN_CALRORA_SYS_CZRY.Invoke.LoginUser.DLSJ");
 
                 //缓存当前单位的登陆人员信息
-                if (SysFormatUser == "1" && !Convert.ToBoolean(GetSysCacheItem.DataCache.GetCacheData("var.IxleVan.Offline")) && te_LoginName.Text.Trim().ToLower() != SysFormatName.ToLower())
+                if (IsUseOffline == "1" && !Convert.ToBoolean(GetSysCacheItem.DataCache.GetCacheData("var.IxleVan.Offline")) && te_LoginName.Text.Trim().ToLower() != SysFormatName.ToLower())
                 {
                     DataTable dta_SysCzry = new DataTable();
 
