@@ -55,9 +55,9 @@ namespace IxleVan.Client.BLL
 
                 // The return flag is the only failure signal here; an exception thrown by the
                 // insert is not caught and reaches the caller.
-                bool Rfalg = new Sys_Log().Sys_Log_InsertLogData(paramRYBM, paramJGBM, paramIPDZ, paramRZLX, paramCKMC, paramRZNR);
+                bool inserted = new Sys_Log().Sys_Log_InsertLogData(paramRYBM, paramJGBM, paramIPDZ, paramRZLX, paramCKMC, paramRZNR);
 
-                if (!Rfalg)
+                if (!inserted)
                 {
                     // The user is told about the failure first, and the local file is written
                     // afterwards.
@@ -126,8 +126,8 @@ namespace IxleVan.Client.BLL
                 TabXML.Append("</IxleVan>");
 
                 // "Insert" selects the operation performed with the XML payload.
-                bool Rfalg = new Sys_Log().Sys_Log_InsertLogDataByXml(TabXML.ToString(), "Insert");
-                if (!Rfalg)
+                bool inserted = new Sys_Log().Sys_Log_InsertLogDataByXml(TabXML.ToString(), "Insert");
+                if (!inserted)
                 {
                     MessageProcess.ShowError("系统日志新增失败！请联系系统管理员！");
 
@@ -176,9 +176,9 @@ namespace IxleVan.Client.BLL
                 // normally cut off.
                 string paramRZNR = CALRORA_Utility.Left(GetSafeSQL(errorstr), 1000);
 
-                bool Rfalg = new Sys_Log().Sys_Log_InsertLogData(paramRYBM, paramJGBM, paramIPDZ, paramRZLX, paramCKMC, paramRZNR);
+                bool inserted = new Sys_Log().Sys_Log_InsertLogData(paramRYBM, paramJGBM, paramIPDZ, paramRZLX, paramCKMC, paramRZNR);
 
-                if (!Rfalg)
+                if (!inserted)
                 {
                     MessageProcess.ShowError("系统日志新增失败！请联系系统管理员！");
 
@@ -222,9 +222,9 @@ namespace IxleVan.Client.BLL
                 string paramCKMC = CALRORA_Utility.Left(GetSafeSQL(fsender), 1000);
                 string paramRZNR = CALRORA_Utility.Left(GetSafeSQL(errorstr), 1000);
 
-                bool Rfalg = new Sys_Log().Sys_Log_InsertLogData(paramRYBM, paramJGBM, paramIPDZ, paramRZLX, paramCKMC, paramRZNR);
+                bool inserted = new Sys_Log().Sys_Log_InsertLogData(paramRYBM, paramJGBM, paramIPDZ, paramRZLX, paramCKMC, paramRZNR);
 
-                if (!Rfalg)
+                if (!inserted)
                 {
                     MessageProcess.ShowError("系统日志新增失败！请联系系统管理员！");
 
