@@ -33,12 +33,12 @@ namespace IxleVan.Client.BLL
                     fsender = sender.GetType().FullName.ToString();
                 }
                 catch { }
-                string TerMinalDes = string.Empty;
+                string TerminalDes = string.Empty;
                 try
                 {
                     // If the network helpers throw, the terminal description stays empty and
                     // logging still goes ahead.
-                    TerMinalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
+                    TerminalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
                 }
                 catch { }
 
@@ -46,7 +46,7 @@ namespace IxleVan.Client.BLL
                 string paramJGBM = GetSysCacheItem.JGBM;
                 // Every text field goes through GetSafeSQL, so quotes and semicolons become
                 // full-width characters before reaching the log table.
-                string paramIPDZ = GetSafeSQL(TerMinalDes);
+                string paramIPDZ = GetSafeSQL(TerminalDes);
                 string paramRZLX = _LogType;
                 // Caller name and content are cut to 1000 characters after sanitising, so the
                 // replacement characters count toward the limit.
@@ -90,16 +90,16 @@ namespace IxleVan.Client.BLL
                     fsender = sender.GetType().FullName.ToString();
                 }
                 catch { }
-                string TerMinalDes = string.Empty;
+                string TerminalDes = string.Empty;
                 try
                 {
-                    TerMinalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
+                    TerminalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
                 }
                 catch { }
 
                 string paramRYBM = GetSysCacheItem.RYBM;
                 string paramJGBM = GetSysCacheItem.JGBM;
-                string paramIPDZ = GetSafeSQL(TerMinalDes);
+                string paramIPDZ = GetSafeSQL(TerminalDes);
                 string paramRZLX = _LogType;
                 string paramCKMC = CALRORA_Utility.Left(GetSafeSQL(fsender), 1000);
                 string paramRZNR = CALRORA_Utility.Left(GetSafeSQL(_LogContent), 1000);
@@ -156,10 +156,10 @@ namespace IxleVan.Client.BLL
                     fsender = sender.GetType().FullName.ToString();
                 }
                 catch { }
-                string TerMinalDes = string.Empty;
+                string TerminalDes = string.Empty;
                 try
                 {
-                    TerMinalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
+                    TerminalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
                 }
                 catch { }
 
@@ -169,7 +169,7 @@ namespace IxleVan.Client.BLL
 
                 string paramRYBM = GetSysCacheItem.RYBM;
                 string paramJGBM = GetSysCacheItem.JGBM;
-                string paramIPDZ = GetSafeSQL(TerMinalDes);
+                string paramIPDZ = GetSafeSQL(TerminalDes);
                 string paramRZLX = "系统错误记录";
                 string paramCKMC = CALRORA_Utility.Left(GetSafeSQL(fsender), 1000);
                 // Stack traces usually exceed 1000 characters, so the tail of the message is
@@ -204,10 +204,10 @@ namespace IxleVan.Client.BLL
                     fsender = sender.GetType().FullName.ToString();
                 }
                 catch { }
-                string TerMinalDes = string.Empty;
+                string TerminalDes = string.Empty;
                 try
                 {
-                    TerMinalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
+                    TerminalDes = "IP地址：" + NetHelper.IPAddress() + "主机名：" + NetHelper.HostName();
                 }
                 catch { }
 
@@ -217,7 +217,7 @@ namespace IxleVan.Client.BLL
 
                 string paramRYBM = GetSysCacheItem.RYBM;
                 string paramJGBM = GetSysCacheItem.JGBM;
-                string paramIPDZ = GetSafeSQL(TerMinalDes);
+                string paramIPDZ = GetSafeSQL(TerminalDes);
                 string paramRZLX = "系统错误记录";
                 string paramCKMC = CALRORA_Utility.Left(GetSafeSQL(fsender), 1000);
                 string paramRZNR = CALRORA_Utility.Left(GetSafeSQL(errorstr), 1000);
