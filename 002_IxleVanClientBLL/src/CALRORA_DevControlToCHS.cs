@@ -182,7 +182,7 @@ namespace IxleVan.Client.BLL
             Type t;
             MethodInfo mi;
             System.Reflection.Assembly asm;
-            object cat;
+            object instance;
             try
             {
                 // Path is built from the executable's folder, not the current working directory,
@@ -196,12 +196,12 @@ namespace IxleVan.Client.BLL
                 // An instance is created even though the target methods may be static; Invoke
                 // ignores the target for static methods, and CreateInstance needs a public
                 // parameterless constructor for instance methods.
-                cat = asm.CreateInstance(TypeName);
+                instance = asm.CreateInstance(TypeName);
                 // Lookup is by name only, so the routine must be public, non-overloaded and take
                 // no parameters; a missing name gives null and the following Invoke throws, which
                 // the catch below reports.
                 mi = t.GetMethod(MethodName);
-                mi.Invoke(cat, null);
+                mi.Invoke(instance, null);
                 blnFlg = true;
             }
             catch (Exception ex)
@@ -214,7 +214,7 @@ namespace IxleVan.Client.BLL
             {
                 asm = null;
                 t = null;
-                cat = null;
+                instance = null;
                 mi = null;
             }
             // True only when the routine ran without throwing; the callers in this class ignore
