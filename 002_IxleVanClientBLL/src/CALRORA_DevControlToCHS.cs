@@ -178,7 +178,7 @@ namespace IxleVan.Client.BLL
         {
             // Stays false unless every step, from loading the add-in to invoking the routine,
             // completes.
-            bool blnFlg = false;
+            bool invoked = false;
             Type t;
             MethodInfo mi;
             System.Reflection.Assembly asm;
@@ -202,7 +202,7 @@ namespace IxleVan.Client.BLL
                 // the catch below reports.
                 mi = t.GetMethod(MethodName);
                 mi.Invoke(instance, null);
-                blnFlg = true;
+                invoked = true;
             }
             catch (Exception ex)
             {
@@ -219,7 +219,7 @@ namespace IxleVan.Client.BLL
             }
             // True only when the routine ran without throwing; the callers in this class ignore
             // the result.
-            return blnFlg;
+            return invoked;
         }
 
     }
