@@ -43,7 +43,7 @@ namespace IxleVan.Client.BLL
 			{
 				saveFileDialog.FileName = XlsFileName;
 			}
-			string str = saveFileDialog.FileName;
+			string fileName = saveFileDialog.FileName;
 
 			try
 			{
@@ -86,7 +86,7 @@ namespace IxleVan.Client.BLL
 				catch (Exception ee)
 				{
 					MessageProcess.ShowError(ee.ToString());
-					str = "";
+					fileName = "";
 				}
 				finally
 				{
@@ -95,9 +95,9 @@ namespace IxleVan.Client.BLL
 					stream.Close();
 				}
 			}
-			catch {MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); str = ""; }
+			catch {MessageProcess.ShowWarning("当前文件正在使用，请关闭后再操作！"); fileName = ""; }
 			
-			return str;
+			return fileName;
 		}
 		
 		/// <summary>
