@@ -51,7 +51,7 @@ namespace IxleVan.Client.BLL
 				// Output is tab-separated text in GB2312 with an .xls name, not a native workbook;
 				// tabs or newlines inside cell values will break the layout.
 				StreamWriter streamWriter = new StreamWriter(stream, System.Text.Encoding.GetEncoding("gb2312"));
-				string text = "";
+				string headerLine = "";
 				try
 				{
 
@@ -60,25 +60,25 @@ namespace IxleVan.Client.BLL
 					{
 						if (i > 0)
 						{
-							text += "\t";
+							headerLine += "\t";
 						}
-						text += dataGridview1.Columns[i].HeaderText;
+						headerLine += dataGridview1.Columns[i].HeaderText;
 					}
-					streamWriter.WriteLine(text);
+					streamWriter.WriteLine(headerLine);
 					//写内容
 					for (int j = 0; j < dataGridview1.Rows.Count; j++)
 					{
-						string text2 = "";
+						string rowLine = "";
 						for (int k = 0; k < dataGridview1.Columns.Count; k++)
 						{
 							if (k > 0)
 							{
-								text2 += "\t";
+								rowLine += "\t";
 							}
 							// Convert.ToString turns null or DBNull cells into empty strings.
-							text2 += Convert.ToString(dataGridview1.Rows[j].Cells[k].Value);
+							rowLine += Convert.ToString(dataGridview1.Rows[j].Cells[k].Value);
 						}
-						streamWriter.WriteLine(text2);
+						streamWriter.WriteLine(rowLine);
 					}
 					streamWriter.Close();
 					stream.Close();
