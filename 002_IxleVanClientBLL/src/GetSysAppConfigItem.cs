@@ -650,7 +650,7 @@ namespace IxleVan.Client.BLL
                         {
                             try
                             {
-                                rTxt = ConfigurationHelper.GetAppConfig("IsInvokeOtherDll").ToString().Trim();
+                                rTxt = ConfigurationHelper.GetAppConfig("IsInvokeOtherDll").Trim();
                             }
                             catch { }
                         }
