@@ -26,30 +26,30 @@ namespace IxleVan.Client.BLL
 			// Returns null when nothing matches or when any step throws, because the exception is
 			// swallowed.
 			DataTable dtRt=null;
-			string sFunType="";
+			string sMenuCode="";
 			try
 			{
 				DataView myDView=new DataView(GetSysCacheItem.OpPriority);
 				myDView.RowFilter=string.Format("{0} = '{1}'",FilterField,KeyCode);
 				if(myDView.Count>=1)
 				{
-					sFunType=myDView[0][DN_CODE].ToString();
+					sMenuCode=myDView[0][DN_CODE].ToString();
 					// For an entry whose ftype is not "0", the code climbs to an ftype-0 ancestor
 					// with an fcode whose menu code is a prefix of this one. With ascending sort
 					// the shortest prefix comes first. For example, "0102" resolves to "01". Without
 					// such an ancestor the entry keeps its own code.
 					if("0"!=myDView[0][DN_FUNCTYPE].ToString())
 					{
-						myDView.RowFilter = string.Format("ISNULL({0},'9') = '0' AND ('{1}' LIKE {2}+'*' AND ISNULL({3},'')<>'')",DN_FUNCTYPE,sFunType,DN_CODE,DN_FUNCCODE);
+						myDView.RowFilter = string.Format("ISNULL({0},'9') = '0' AND ('{1}' LIKE {2}+'*' AND ISNULL({3},'')<>'')",DN_FUNCTYPE,sMenuCode,DN_CODE,DN_FUNCCODE);
 						myDView.Sort = "menu ASC";
 						if(myDView.Count>=1)
 						{
-							sFunType=myDView[0][DN_CODE].ToString();
+							sMenuCode=myDView[0][DN_CODE].ToString();
 						}
 					}
 					// Returns every entry whose menu code starts with the resolved code, including
 					// that entry itself.
-					myDView.RowFilter = string.Format("{0} LIKE '{1}*'",DN_CODE,sFunType);
+					myDView.RowFilter = string.Format("{0} LIKE '{1}*'",DN_CODE,sMenuCode);
 					dtRt=myDView.ToTable();
 				}
 			}
