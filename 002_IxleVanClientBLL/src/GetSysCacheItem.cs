@@ -662,21 +662,21 @@ namespace IxleVan.Client.BLL
 			{
 				// An empty DataSet is the fallback, so callers always receive a non-null set,
 				// though it may have no tables.
-				DataSet dt = new DataSet();
+				DataSet ds = new DataSet();
 				try
 				{
 					if(GetSysAppConfigItem.IsInvokeOtherDll == "1")
 					{
 						// Unlike the other accessors, this one returns the cached object itself,
 						// so changes made by a caller affect the shared cache.
-						dt = OfflineHelper.ReadDataFromXML(DN_CALRORA_Current_User_Right);
+						ds = OfflineHelper.ReadDataFromXML(DN_CALRORA_Current_User_Right);
 					}
 					else
 					{
-						dt = (DataSet)_sysCD.GetCacheData(DN_CALRORA_Current_User_Right);
+						ds = (DataSet)_sysCD.GetCacheData(DN_CALRORA_Current_User_Right);
 					}
 				}catch{}
-				return dt;
+				return ds;
 			}
 		}
 
