@@ -39,20 +39,20 @@ namespace IxleVan.Client.BLL
         /// Only one wait dialog is tracked. A second CreateWaitDialog overwrites the reference, so
         /// only the newest dialog can be captioned or closed.
         /// </summary>
-        private static WaitDialogForm dlg = null;
+        private static WaitDialogForm waitDialog = null;
         public static void CreateWaitDialog()
         {
-            dlg = new WaitDialogForm("", "数据加载中,请稍候...");
+            waitDialog = new WaitDialogForm("", "数据加载中,请稍候...");
         }
         public static void SetWaitDialogCaption(string fCaption)
         {
-            if (dlg != null)
-                dlg.Caption = fCaption;
+            if (waitDialog != null)
+                waitDialog.Caption = fCaption;
         }
         public static void CloseWaitDialog()
         {
-            if (dlg != null)
-                dlg.Close();
+            if (waitDialog != null)
+                waitDialog.Close();
         }
         #endregion
 
