@@ -498,7 +498,7 @@ namespace IxleVan.Client.BLL
         /// </summary>
         /// <param name="_JGBM"></param>
         /// <returns></returns>
-        public static DataTable Range_Chinese_JGBMNoVELVIVEX(string _JGBM)
+        public static DataTable Range_Chinese_JGBMNoTreeList(string _JGBM)
         {
             // Output columns are named 机构编码 and 机构名称. The parent lookup in GetModuleDataSet_JGBM
             // still filters on SJJGBM, so the loaded table needs both naming styles.

@@ -19,7 +19,7 @@ namespace Tests.ClientBLL
         {
             Assert.Equal(new[] { "市卫生局", "|—第一人民医院", "|——内科", "|—中医院" }, Column(Quiet(() => CALRORA_Date_Handle.TreeViewToCreate_JGBM("")), "JGMC"));
             Assert.Equal(new[] { "0101", "010101" }, Column(Quiet(() => CALRORA_Date_Handle.Range_JGBM("0101")), "JGBM"));
-            Assert.Equal(FullTree, Column(Quiet(() => CALRORA_Date_Handle.Range_Chinese_JGBMNoVELVIVEX("")), "机构编码"));
+            Assert.Equal(FullTree, Column(Quiet(() => CALRORA_Date_Handle.Range_Chinese_JGBMNoTreeList("")), "机构编码"));
             Assert.Equal(new[] { "000001", "000002", "000003" }, Column(Quiet(() => CALRORA_Date_Handle.Range_JGBM_All_CZRY("01")), "RYBM"));
         }
 
